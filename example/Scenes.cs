@@ -1,0 +1,59 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using static Example.Build;
+
+namespace Example {
+	/// <summary>The game's scenes as Unity would load them: by name and build index.</summary>
+	public static class Scenes {
+		public static void Register() {
+			EngineHost.RegisterScene("Brand", 0, Brand);
+			EngineHost.RegisterScene("Office", 1, Office);
+			EngineHost.RegisterScene("Loading", 2, Loading);
+			EngineHost.RegisterScene("Store", 3, Store);
+		}
+
+		/// <summary>The brand splash: the icon's squares slide in, then the name fades in.</summary>
+		static void Brand() {
+			GameObject canvas = UI("Canvas", null, typeof(Canvas));
+			var brand = canvas.AddComponent<BrandAnimation>();
+			GameObject icon = UI("Icon", canvas.transform);
+			for (int i = 0; i < 4; i++) {
+				UI("Square" + i, icon.transform, typeof(Image)).GetComponent<RectTransform>().anchoredPosition = new Vector2(i * 40, 0);
+			}
+			GameObject title = UI("Name", canvas.transform);
+			UI("Cubicle", title.transform, typeof(Image));
+			UI("Run", title.transform, typeof(Image));
+			Set(brand, "iconParent", icon.GetComponent<RectTransform>());
+			Set(brand, "nameParent", title.GetComponent<RectTransform>());
+		}
+
+		static void Loading() {
+			UI("Canvas", null, typeof(Canvas));
+		}
+
+		/// <summary>The Loader with the manager prefabs, as every scene that runs the game has it.</summary>
+		static void Managers() {
+			GameObject gameManager = EngineHost.Prefab("GameManager", typeof(AudioSource), typeof(GameManager));
+			gameManager.GetComponent<AudioSource>().clip = new AudioClip { name = "Music" };
+			var loader = Obj("Loader", null, typeof(Loader)).GetComponent<Loader>();
+			Set(loader, "managers", new[] {
+				gameManager,
+				EngineHost.Prefab("StatsManager", typeof(StatsManager)),
+				EngineHost.Prefab("InventoryManager", typeof(InventoryManager)),
+				EngineHost.Prefab("StoreManager", typeof(StoreManager)),
+				EngineHost.Prefab("RecordingManager", typeof(RecordingManager)),
+			});
+			Obj("Main Camera", null, typeof(Camera)).tag = "MainCamera";
+			Obj("EventSystem", null, typeof(EventSystem));
+		}
+
+		static void Office() {
+			Managers();
+		}
+
+		static void Store() {
+			Managers();
+		}
+	}
+}

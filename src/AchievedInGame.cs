@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives an achievement to show in game.
+/// </summary>
+public delegate void AchievedInGame(AchievementCR achievement);

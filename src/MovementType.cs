@@ -1,0 +1,5 @@
+/// <summary>
+/// Kind of mover, chosen per Movement component.
+/// </summary>
+public enum MovementType {
+}

@@ -1,0 +1,20 @@
+// Stand-ins for Unity's serialization and inspector attributes.
+using System;
+
+namespace UnityEngine {
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class SerializeField : Attribute {}
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class HideInInspector : Attribute {}
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class TextAreaAttribute : Attribute {
+		public TextAreaAttribute() {}
+		public TextAreaAttribute(int minLines, int maxLines) {}
+	}
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class RequireComponent : Attribute {
+		public Type m_Type0, m_Type1, m_Type2;
+		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+		public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
+	}
+}

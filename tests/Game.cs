@@ -1,0 +1,30 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from a fresh engine, a fresh save folder and the registered scenes.</summary>
+public abstract class GameTest : IDisposable {
+	protected GameTest() {
+		EngineHost.Reset();
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "cubicle-tests", Guid.NewGuid().ToString("N"));
+		UnityEngine.Debug.Quiet = true;
+		UnityEngine.Debug.Lines.Clear();
+		Example.Scenes.Register();
+	}
+
+	public void Dispose() {
+		EngineHost.Reset();
+	}
+
+	/// <summary>Loads the Brand scene and runs until the Office is loaded.</summary>
+	protected static void StartGame() {
+		EngineHost.LoadScene(0);
+		for (int i = 0; i < 300 && Application.loadedLevelName != "Office"; i++) EngineHost.Frames(1);
+		EngineHost.Frames(2);
+	}
+
+	protected static string Run(string command) { return Example.Commands.Run(command); }
+}
