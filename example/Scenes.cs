@@ -5,7 +5,7 @@ using static Example.Build;
 
 namespace Example {
 	/// <summary>The game's scenes as Unity would load them: by name and build index.</summary>
-	public static class Scenes {
+	public static partial class Scenes {
 		public static void Register() {
 			EngineHost.RegisterScene("Brand", 0, Brand);
 			EngineHost.RegisterScene("Office", 1, Office);
@@ -48,12 +48,36 @@ namespace Example {
 			Obj("EventSystem", null, typeof(EventSystem));
 		}
 
+		/// <summary>The Office: the managers, the world the run goes through, and the Canvas with UIManager and
+		/// its panels. Each part is built in its own file; objects are named after the field that holds them.</summary>
 		static void Office() {
 			Managers();
+			GameObject canvas = UI("Canvas", null, typeof(Canvas), typeof(UIManager));
+			Set(canvas.GetComponent<UIManager>(), "myCanvas", canvas.GetComponent<Canvas>());
+			Set(canvas.GetComponent<UIManager>(), "myEventSystem", Object.FindObjectOfType<EventSystem>());
+			OfficeWorld();
+			OfficeRunScreens(canvas);
+			OfficeStorePromo(canvas);
+			OfficeEquip(canvas);
+			OfficeCharacter(canvas);
+			OfficeTutorial(canvas);
+			OfficeAchievements(canvas);
+			OfficeSliders(canvas);
 		}
+
+		static partial void OfficeWorld();
+		static partial void OfficeRunScreens(GameObject canvas);
+		static partial void OfficeStorePromo(GameObject canvas);
+		static partial void OfficeEquip(GameObject canvas);
+		static partial void OfficeCharacter(GameObject canvas);
+		static partial void OfficeTutorial(GameObject canvas);
+		static partial void OfficeAchievements(GameObject canvas);
+		static partial void OfficeSliders(GameObject canvas);
 
 		static void Store() {
 			Managers();
+			StoreScene();
 		}
+		static partial void StoreScene();
 	}
 }

@@ -1,18 +1,58 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// A co-worker: taken down by weapons, patrolling its waypoints through its AI.
+/// A co-worker: patrols the waypoints of the spawn point it was placed at, chases the player when
+/// near and stops when taken down.
 /// </summary>
 public class NPC : Character {
 	[SerializeField]
 	private List<Transform> patrolWaypoints;
+	/// <summary>
+	/// Within this distance of the player it gives chase.
+	/// </summary>
+	[SerializeField]
+	private float chaseDistance = 3f;
 	private int waypoint;
 	private AI ai;
+	private Transform player;
 
 	protected override void Awake() {
 		base.Awake();
 		ai = GetComponentInChildren<AI>();
+	}
+
+	/// <summary>
+	/// The spawn point's other children are the waypoints.
+	/// </summary>
+	void Start() {
+		player = GameObject.FindGameObjectWithTag("Player").transform;
+		foreach(Transform point in transform.parent) {
+			if(point != transform) {
+				patrolWaypoints.Add(point);
+			}
+		}
+		SetNextPatrolWaypoint();
+		StartCoroutine(Watch());
+	}
+
+	/// <summary>
+	/// Twice a second: near the player it heads for it; otherwise a reached waypoint, or the end
+	/// of a chase, sends it on to the next waypoint.
+	/// </summary>
+	IEnumerator Watch() {
+		bool chasing = false;
+		while(!dead) {
+			bool near = Utils.CheckDistance(Location, player.position, chaseDistance);
+			if(near) {
+				ai.Target = player.position;
+			} else if(chasing || (patrolWaypoints.Count > 0 && Utils.CheckDistance(Location, patrolWaypoints[waypoint].position, 0.5f))) {
+				SetNextPatrolWaypoint();
+			}
+			chasing = near;
+			yield return new WaitForSeconds(0.5f);
+		}
 	}
 
 	/// <summary>
@@ -23,5 +63,13 @@ public class NPC : Character {
 			waypoint = (waypoint + 1) % patrolWaypoints.Count;
 			ai.Target = patrolWaypoints[waypoint].position;
 		}
+	}
+
+	/// <summary>
+	/// Taken down, it stops where it is.
+	/// </summary>
+	protected override void death() {
+		base.death();
+		ai.Moving = false;
 	}
 }

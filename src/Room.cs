@@ -16,6 +16,7 @@ public class Room : MonoBehaviour {
 
     public void Enable()
     {
+        phraseOptions = Utils.GetScript(signScript);
         foreach (Text t in catchPhrases)
         {
             // phraseOptions must hold at least one entry; Random.Range with an int max never

@@ -187,6 +187,7 @@ public class RoomManager : MonoBehaviour {
     private void setUpNewRoom(GameObject room) {
         roomCount++;
         lastRoomPosition = room.transform.position;
+        room.GetComponent<Room>().Enable();
         addRandomRoomElements(room, "Extra Spawnpoint", availableExtras, ElementPlacement.Rand);
         if (!GameManager.InTutorial) {
             addRandomRoomElements(room, "Patrol Waypoints", availableNpcs, ElementPlacement.ScaleUp);

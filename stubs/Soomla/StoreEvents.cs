@@ -16,5 +16,20 @@ namespace Soomla.Store {
 		public static Action<bool> OnRestoreTransactionsFinished = delegate {};
 		public static Action<int> OnUnexpectedStoreError = delegate {};
 		public static Action OnBillingNotSupported = delegate {};
+
+		internal static void Reset() {
+			OnSoomlaStoreInitialized = delegate {};
+			OnCurrencyBalanceChanged = delegate {};
+			OnGoodBalanceChanged = delegate {};
+			OnItemPurchased = delegate {};
+			OnMarketPurchaseStarted = delegate {};
+			OnMarketPurchase = delegate {};
+			OnMarketPurchaseCancelled = delegate {};
+			OnMarketRefund = delegate {};
+			OnRestoreTransactionsStarted = delegate {};
+			OnRestoreTransactionsFinished = delegate {};
+			OnUnexpectedStoreError = delegate {};
+			OnBillingNotSupported = delegate {};
+		}
 	}
 }

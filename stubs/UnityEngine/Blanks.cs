@@ -1,6 +1,6 @@
 // Part of the engine stand-in: what Unity's serialized scenes give every object, here made on load. Each
 // still-empty serialized reference to a GameObject or Component gets a blank child object named after the
-// field; null arrays and lists become empty ones.
+// field; null strings, arrays and lists become empty ones.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -27,6 +27,8 @@ namespace UnityEngine {
 						Component added = type == typeof(GameObject) ? null : blank.AddComponent(type);
 						f.SetValue(c, (object)added ?? blank);
 						foreach (Component bc in blank.components) queue.Enqueue(new KeyValuePair<Component, int>(bc, item.Value + 1));
+					} else if (type == typeof(string)) {
+						f.SetValue(c, "");
 					} else if (type.IsArray) {
 						f.SetValue(c, Array.CreateInstance(type.GetElementType(), 0));
 					} else if (typeof(IList).IsAssignableFrom(type) && type.IsGenericType) {

@@ -80,6 +80,7 @@ namespace UnityEngine {
 			Application.loadedLevelName = null;
 			Application.loadedLevel = -1;
 			PlayerPrefs.Reload();
+			Resources.Reset();
 			if (OnReset != null) OnReset();
 		}
 	}

@@ -1,6 +1,7 @@
-// Stand-in for the game's web service, on 127.0.0.1 and a given port: GET /games/settings/cubicle answers the
+// Stand-in for the game's web service, on a given port of this machine: GET /games/settings/cubicle answers the
 // settings file it is given; POST /api/mail stores the posted mail_submission[email] and answers success, or
-// an error status with a message for a blank or malformed address. The game reaches it through http_proxy.
+// an error status with a message for a blank or malformed address. The game reaches it through http_proxy, so
+// it answers whatever host the request names.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,7 +18,7 @@ public class WebService {
 
 	public WebService(int port, string settingsFile) {
 		this.settingsFile = settingsFile;
-		listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+		listener.Prefixes.Add("http://*:" + port + "/");
 	}
 
 	public void Start() {

@@ -1,0 +1,54 @@
+using Soomla.Store;
+using UnityEngine;
+using Xunit;
+
+/// <summary>J15: email sign-up through the web service stand-in.</summary>
+public class J15EmailTests : GameTest {
+	const string Form = "Canvas/slidersPanel/displayPanel/Email/";
+
+	static void OpenEmail() {
+		StartGame();
+		J19StartTests.Returning();
+		Run("click Canvas/startPanel/EmailButton/button");
+	}
+
+	[Fact]
+	public void TypedEmailSignsUpOnceWithTheRewardAndIsRemembered() {
+		WebService service = WebServiceFixture.Service();
+		OpenEmail();
+		int greenbacks = StoreInventory.GetItemBalance("currency_greenbacks");
+		Run("type " + Form + "signupDisplay/emailInput player@office.example");
+		Run("click " + Form + "signupDisplay/signUpButton");
+		Run("frames 2");
+		Assert.Contains("player@office.example", service.Emails);
+		Assert.Equal(greenbacks + 100, StoreInventory.GetItemBalance("currency_greenbacks"));
+		Assert.NotNull(EngineHost.Find(Form + "successDisplay"));
+		Assert.Null(EngineHost.Find(Form + "signupDisplay"));
+
+		StatsManager.instance.LoadSave();
+		GameManager.instance.LoadLevel(Scene.Office);
+		Run("frames 5");
+		Run("click Canvas/startPanel/EmailButton/button");
+		Assert.NotNull(EngineHost.Find(Form + "successDisplay"));
+		Assert.Null(EngineHost.Find(Form + "signupDisplay"));
+		Assert.Equal(greenbacks + 100, StoreInventory.GetItemBalance("currency_greenbacks"));
+	}
+
+	[Fact]
+	public void BlankEmailShowsTheErrorAndTheButtonsComeBack() {
+		WebServiceFixture.Service();
+		OpenEmail();
+		Run("click " + Form + "signupDisplay/signUpButton");
+		Run("frames 2");
+		Assert.Contains("\"There was a problem submitting your email: Email can't be blank\"", Run("screen"));
+		Assert.Contains(Form + "signupDisplay/signUpButton [button]", Run("screen"));
+		Assert.False(StatsManager.instance.SaveData.EmailSignedUp);
+	}
+
+	[Fact]
+	public void FacebookCancelledLoginShowsTheError() {
+		OpenEmail();
+		Run("click " + Form + "signupDisplay/facebookButton");
+		Assert.Contains("\"There was a problem getting your email from Facebook.\"", Run("screen"));
+	}
+}
