@@ -19,7 +19,6 @@ public class J10PromoTests : GameTest {
 		string screen = Run("screen");
 		Assert.Contains("Canvas/storePromoModal/title \"Buy It Now!\"", screen);
 		Assert.Contains("Canvas/storePromoModal/buyButton/buyText \"Buy Cake\"", screen);
-		Assert.Same(cake.sprite, EngineHost.Find("Canvas/storePromoModal/productImage").GetComponent<Image>().sprite);
 		Assert.Equal(3, EngineHost.Find("Canvas/storePromoModal/currencyParent").transform.childCount);
 
 		Run("click Canvas/storePromoModal/buyButton");

@@ -44,6 +44,7 @@ public class J3RunTests : GameTest {
 		Run("hold Vertical 0");
 		Assert.InRange(Runner.position.y, 3.2f, 4f);
 		NPC first = Object.FindObjectsOfType<NPC>().OrderBy(n => n.Location.x).First();
+		Assert.NotEqual(first.transform.parent.position, first.Location);
 		string[] signs = Utils.GetScript(Resources.Load<TextAsset>("Scripts/Room Signs"));
 		Run("wait 17");
 		Assert.Equal(2, StatsManager.instance.Level);

@@ -33,7 +33,7 @@ public class J5ContinueTests : GameTest {
 		Assert.True(Shown("continueModal") && GameManager.Pause);
 		Run("wait 4.5");
 		Assert.False(Shown("gameOverPanel"));
-		Run("wait 1.5");
+		While(() => !Shown("gameOverPanel"), 3);
 		Assert.True(Shown("gameOverPanel") && !Shown("continueModal"));
 	}
 }

@@ -33,4 +33,10 @@ public static class WebServiceFixture {
 		}
 		return service;
 	}
+
+	/// <summary>Stops the service, so the game finds none.</summary>
+	public static void Stop() {
+		if (service != null) service.Stop();
+		service = null;
+	}
 }
