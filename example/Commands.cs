@@ -103,7 +103,13 @@ namespace Example {
 				+ (text != null && text.enabled && text.text.Length > 0 ? " \"" + text.text + "\"" : "")
 				+ (input != null ? " [input \"" + input.text + "\"]" : "");
 			if (marks.Length > 0) sb.Append(path).Append(marks).AppendLine();
-			foreach (Transform child in t) Print(child, path + "/" + child.name, sb);
+			var seen = new System.Collections.Generic.Dictionary<string, int>();
+			foreach (Transform child in t) {
+				if (!child.gameObject.activeInHierarchy) continue;
+				int index;
+				seen[child.name] = index = seen.TryGetValue(child.name, out index) ? index + 1 : 0;
+				Print(child, path + "/" + child.name + (index > 0 ? "#" + index : ""), sb);
+			}
 		}
 	}
 }

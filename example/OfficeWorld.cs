@@ -46,7 +46,7 @@ namespace Example {
 		static GameObject OfficeRoom() {
 			GameObject room = EngineHost.Prefab("Office", typeof(Room));
 			Transform signs = Obj("Signs", room.transform).transform;
-			Set(room.GetComponent<Room>(), "catchPhrases", new[] { Point("sign", signs, -6, 4, typeof(Text)).GetComponent<Text>(), Point("sign", signs, 6, 4, typeof(Text)).GetComponent<Text>() });
+			Set(room.GetComponent<Room>(), "catchPhrases", new[] { UI("sign", signs, typeof(Text)).GetComponent<Text>(), UI("sign", signs, typeof(Text)).GetComponent<Text>() });
 			Set(room.GetComponent<Room>(), "signScript", Resources.Load<TextAsset>("Scripts/Room Signs"));
 			Point("Top", Obj("Boundaries", room.transform).transform, 0, 5, typeof(BoxCollider2D)).GetComponent<BoxCollider2D>().size = new Vector2(24f, 1f);
 
@@ -64,7 +64,7 @@ namespace Example {
 
 		/// <summary>An object at a place in its parent, tagged with its name when that names a spawn point.</summary>
 		static GameObject Point(string name, Transform parent, float x, float y, params System.Type[] components) {
-			GameObject point = name == "sign" ? UI(name, parent, components) : Obj(name, parent, components);
+			GameObject point = Obj(name, parent, components);
 			point.transform.localPosition = new Vector3(x, y, 0f);
 			if (name.EndsWith("Spawnpoint") || name == "Patrol Waypoints") point.tag = name;
 			return point;

@@ -46,6 +46,10 @@ public class SavedBuild {
 			CharacterAssetHelper.SetCharacterAssetSprites(item);
 			CharacterAssetHelper.SetCharacterAssetIcon(item);
 			CharacterAssetHelper.SetDefaultColor(item);
+			// The editor's side view is the strip's first frame, a running one.
+			if(item.Sprites != null) {
+				item.AvatarAlt = item.Sprites[0];
+			}
 			items.Add(item);
 			if(!goods.Contains(item.ID)) {
 				freeItems.Add(item);

@@ -1,6 +1,5 @@
 using Soomla.Store;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 /// <summary>J10: the store promo a locked item opens in the Office.</summary>

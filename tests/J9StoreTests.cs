@@ -105,7 +105,7 @@ public class J9StoreTests : GameTest {
 
 		Run("click " + Currency + "RestoreItems(Clone)/restoreButton");
 		string screen = Run("screen");
-		Assert.Contains("Canvas/ErrorModal(Clone)/message \"Restoring Purchases\"", screen);
+		Assert.Matches("Canvas/ErrorModal\\(Clone\\)(#\\d)?/message \"Restoring Purchases\"", screen);
 		Assert.DoesNotContain("Canvas/modalBox", screen);
 	}
 }

@@ -206,6 +206,7 @@ namespace UnityEngine {
 
 		// ---- the frame --------------------------------------------------------------------------
 		internal static void Frame() {
+			DestroyDue();
 			Time.Advance();
 			List<Behaviour> live = objects.Where(go => !go.destroyed && go.activeInHierarchy)
 				.SelectMany(go => go.components.OfType<Behaviour>()).ToList();
@@ -228,14 +229,18 @@ namespace UnityEngine {
 
 		static void EndOfFrame() {
 			Input.EndFrame();
-			foreach (var d in destroys.Where(d => d.Value <= Time.time).ToList()) {
-				destroys.Remove(d);
-				DestroyNow(d.Key);
-			}
+			DestroyDue();
 			if (pendingLevel != null) {
 				object level = pendingLevel;
 				pendingLevel = null;
 				LoadScene(level);
+			}
+		}
+
+		static void DestroyDue() {
+			foreach (var d in destroys.Where(d => d.Value <= Time.time).ToList()) {
+				destroys.Remove(d);
+				DestroyNow(d.Key);
 			}
 		}
 

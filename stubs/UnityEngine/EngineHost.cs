@@ -62,14 +62,19 @@ namespace UnityEngine {
 
 		public static IEnumerable<GameObject> Objects { get { return Engine.SceneObjects().Where(go => go.activeInHierarchy); } }
 
-		/// <summary>Finds an object of the running scenes by its hierarchy path, e.g. "Canvas/Start/startButton".</summary>
+		/// <summary>Finds an object of the running scenes by its hierarchy path, e.g. "Canvas/Start/startButton";
+		/// "name#2" is the third of the active siblings with that name.</summary>
 		public static GameObject Find(string path, bool includeInactive = false) {
-			string[] parts = path.Split(new[] { '/' }, 2);
-			foreach (GameObject root in Engine.SceneObjects().Where(go => go.transform.parent == null && go.name == parts[0] && !Engine.IsPrefabHolder(go))) {
-				GameObject found = parts.Length == 1 ? root : root.transform.Find(parts[1])?.gameObject;
-				if (found != null && (includeInactive || found.activeInHierarchy)) return found;
+			IEnumerable<Transform> level = Engine.SceneObjects().Where(go => go.transform.parent == null && !Engine.IsPrefabHolder(go)).Select(go => go.transform);
+			Transform found = null;
+			foreach (string part in path.Split('/')) {
+				string[] named = part.Split('#');
+				int index = named.Length > 1 ? int.Parse(named[1]) : 0;
+				found = level.Where(t => t.name == named[0] && (includeInactive || t.gameObject.activeInHierarchy)).Skip(index).FirstOrDefault();
+				if (found == null) return null;
+				level = found.children;
 			}
-			return null;
+			return found.gameObject;
 		}
 
 		/// <summary>Destroys everything and sets time, input and the other stand-ins back to their start.</summary>

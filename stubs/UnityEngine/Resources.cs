@@ -15,7 +15,6 @@ namespace UnityEngine {
 		static Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 		static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
 		// A reset destroys the registered prefabs: assets that named them load afresh.
-		static Resources() { EngineHost.OnReset += loaded.Clear; }
 
 		/// <summary>Host side: an object (a prefab) that data can name by this Resources path.</summary>
 		public static void Register(string path, Object obj) { loaded[path] = obj; }
@@ -103,6 +102,7 @@ namespace UnityEngine {
 			foreach (FieldInfo f in Engine.SerializedFields(target.GetType())) {
 				JsonElement value;
 				if (json.TryGetProperty(f.Name, out value)) f.SetValue(target, Convert(value, f.FieldType));
+				else if (f.FieldType == typeof(string) && f.GetValue(target) == null) f.SetValue(target, "");
 			}
 		}
 
