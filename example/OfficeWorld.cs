@@ -5,23 +5,44 @@ using static Example.Build;
 
 namespace Example {
 	public static partial class Scenes {
-		/// <summary>The world a run goes through: the path graph, the player, and the RoomManager with two rooms in
-		/// place, the level's rooms (data naming the room prefab) and the prefabs it places at the spawn points.</summary>
+		/// <summary>The world a run goes through: the path graph, the player, the items' prefabs, and the RoomManager
+		/// with two rooms in place, the level's rooms (data naming the room prefab) and the prefabs it places at the
+		/// spawn points.</summary>
 		static partial void OfficeWorld() {
 			Obj("AstarPath", null, typeof(AstarPath));
 
 			GameObject player = Obj("Player", null, typeof(MultipleAnimation), typeof(Player), typeof(PlayerMovement));
 			player.tag = "Player";
 			player.GetComponent<PlayerMovement>().speed = 6f;
-			// One outfit layer per character type; its clips send their events to the buses on it.
+			// One outfit layer per character type; its clips send their events to the buses on it: the death's, and
+			// each item's sound and end (the drink's end, 2 seconds on, ends the coffee's boost).
 			GameObject layer = EngineHost.Prefab("Layer", typeof(SpriteRenderer), typeof(Animator), typeof(ChangeAnimation), typeof(CharacterBus), typeof(WeaponBus));
-			layer.GetComponent<Animator>().events.Add(new AnimationEvent { parameter = "Dead", functionName = "AfterDeath", delay = 1f });
+			List<AnimationEvent> clips = layer.GetComponent<Animator>().events;
+			clips.Add(new AnimationEvent { parameter = "Dead", functionName = "AfterDeath", delay = 1f });
+			clips.Add(new AnimationEvent { parameter = "DoctorsNote", functionName = "AfterDoctorsNote", delay = 1f });
+			foreach (var (clip, end, delay, type) in new[] { ("Fire", "EndFire", 0.3f, ItemType.Shoot), ("Drop", "EndFire", 0.3f, ItemType.Drop),
+					("Whip", "EndWhip", 0.5f, ItemType.Shoot), ("Drink", "EndDrink", 2f, ItemType.Shoot) }) {
+				clips.Add(new AnimationEvent { parameter = clip, functionName = "PlaySound", argument = type });
+				clips.Add(new AnimationEvent { parameter = clip, functionName = end, delay = delay, argument = type });
+			}
 			Set(player.GetComponent<MultipleAnimation>(), "animatorPrefab", layer);
+
+			// The items' prefabs, by the paths their data names: all tagged Weapon, so a co-worker they touch is down.
+			GameObject shot = EngineHost.Prefab("RubberBand", typeof(BoxCollider2D), typeof(Rigidbody2D), typeof(Shot));
+			Set(shot.GetComponent<Shot>(), "speed", 12f);
+			GameObject whip = EngineHost.Prefab("PowerCord", typeof(BoxCollider2D), typeof(Whip));
+			whip.GetComponent<BoxCollider2D>().size = new Vector2(2f, 1f);
+			GameObject cake = EngineHost.Prefab("Cake", typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(Ammo));
+			foreach (GameObject item in new[] { shot, whip, cake }) {
+				item.tag = "Weapon";
+				item.GetComponent<BoxCollider2D>().isTrigger = true;
+				Resources.Register("Prefabs/" + item.name, item);
+			}
 
 			GameObject coWorker = EngineHost.Prefab("CoWorker", typeof(Animator), typeof(SingleAnimation), typeof(NPC), typeof(AI));
 			coWorker.tag = "npc";
 			Set(coWorker.GetComponent<SingleAnimation>(), "anim", coWorker.GetComponent<Animator>());
-			GameObject pickup = EngineHost.Prefab("Pickup", typeof(SpriteRenderer), typeof(BoxCollider2D));
+			GameObject pickup = EngineHost.Prefab("Pickup", typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(Pickup));
 			pickup.tag = "item";
 			pickup.GetComponent<BoxCollider2D>().isTrigger = true;
 

@@ -98,8 +98,9 @@ public class EquipManager : MonoBehaviour {
 
     private void equip(PlayerItem item, GameObject slot)
     {
-        // Equipping is announced through an event and then saved at once; slot is not used here.
+        // Equipping is announced through an event, shown in the slot and then saved at once.
         InventoryEvents.EquipItem(item);
+        slot.BroadcastMessage("EquipItem", item);
 
         StatsManager.instance.Save();
     }

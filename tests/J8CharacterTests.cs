@@ -14,7 +14,14 @@ public class J8CharacterTests : GameTest {
 	static SavedBuild Saved { get { return StatsManager.instance.CharacterBuild; } }
 	static Dictionary<CharacterType, CharacterItem> Build { get { return Get<Dictionary<CharacterType, CharacterItem>>(Object.FindObjectOfType<CharacterModal>(), "characterBuild"); } }
 
-	/// <summary>A returning player opens the editor from the start screen.</summary>
+	/// <summary>A new player ends the tutorial with today's reward had: the Office reloads with the start screen.</summary>
+	static void Returning() {
+		StatsManager.instance.SaveData.Reward(StatsManager.instance.SaveData.GetRewardDay());
+		TutorialEvents.TutorialEnd();
+		Run("frames 5");
+	}
+
+	/// <summary>Opens the editor from the start screen.</summary>
 	static void Open() {
 		Run("click Canvas/startPanel/characterButton");
 		Run("frames 2");
@@ -41,7 +48,7 @@ public class J8CharacterTests : GameTest {
 	[Fact]
 	public void ABodySwitchesSexAndBuildADressClearsTopAndBottomAndATopNeedsABottom() {
 		StartGame();
-		J19StartTests.Returning();
+		Returning();
 		Open();
 		Choose("Body", "male_body");
 		Assert.Equal(new[] { "male_body", "male_hair_short_white", "male_feet_loafers_black", "male_bottom_khakis_white", "male_top_polo_white" },
@@ -70,7 +77,7 @@ public class J8CharacterTests : GameTest {
 	[Fact]
 	public void AColourSavedWithDoneIsKeptAfterARestartAndWornAndCancelReverts() {
 		StartGame();
-		J19StartTests.Returning();
+		Returning();
 		Open();
 		Choose("Body", "male_body");
 		Choose("Hair", "male_hair_short_white");
@@ -78,6 +85,8 @@ public class J8CharacterTests : GameTest {
 		Color chosen = red.GetComponent<Image>().color;
 		Click(red);
 		Run("click " + Panel + "doneButton");
+		Assert.Contains("Canvas/startPanel", Run("screen"));
+		Assert.Null(EngineHost.Find("Canvas/characterPanel"));
 
 		EngineHost.Reset();
 		Example.Scenes.Register();
@@ -90,7 +99,6 @@ public class J8CharacterTests : GameTest {
 		Assert.Equal(chosen, hair.color);
 		Assert.Equal("male_hair_short_white_0", hair.sprite.name);
 
-		J19StartTests.Returning();
 		Open();
 		Choose("Hair", "male_hair_short_white");
 		Click(Rows("CustomizeColor/itemParent").First());
@@ -104,7 +112,7 @@ public class J8CharacterTests : GameTest {
 	[Fact]
 	public void ALockedItemOpensThePromo() {
 		StartGame();
-		J19StartTests.Returning();
+		Returning();
 		Open();
 		Choose("Body", "male_body");
 		Choose("Accessory", "male_neck_tie_white");
@@ -117,7 +125,7 @@ public class J8CharacterTests : GameTest {
 	[Fact]
 	public void BuyingACharacterGoodInTheStoreUnlocksIt() {
 		StartGame();
-		J19StartTests.Returning();
+		Returning();
 		StoreInventory.GiveItem("currency_greenbacks", 100);
 		Run("click Canvas/startPanel/storeButton");
 		Run("frames 5");

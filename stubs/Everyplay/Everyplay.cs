@@ -21,6 +21,19 @@ public static class Everyplay {
 	/// <summary>The metadata set for the last recording.</summary>
 	public static Dictionary<string, object> Metadata { get; private set; }
 
+	static Everyplay() {
+		// The host's reset drops the last game's recording, video and listeners.
+		EngineHost.OnReset += () => {
+			recording = paused = false;
+			thumbnailTarget = null;
+			recordedVideo = 0;
+			Metadata = null;
+			ReadyForRecording = null;
+			ThumbnailTextureReady = null;
+			UploadDidComplete = null;
+		};
+	}
+
 	public static bool IsSupported() {
 		return true;
 	}

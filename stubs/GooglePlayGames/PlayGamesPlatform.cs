@@ -7,8 +7,11 @@ using GooglePlayGames.BasicApi;
 
 namespace GooglePlayGames {
 	public class PlayGamesPlatform : ISocialPlatform {
-		/// <summary>Host and tests: true makes sign-in refuse.</summary>
+		/// <summary>Host and tests: true makes sign-in refuse, until the host resets.</summary>
 		public static bool RefuseSignIn;
+		static PlayGamesPlatform() {
+			EngineHost.OnReset += () => RefuseSignIn = false;
+		}
 		public static bool DebugLogEnabled { get; set; }
 
 		private static PlayGamesPlatform instance;

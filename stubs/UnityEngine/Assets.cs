@@ -109,7 +109,7 @@ namespace UnityEngine {
 		IEnumerator Send(AnimationEvent e) {
 			yield return new WaitForSeconds(e.delay);
 			if (e.parameter.Length > 0 && parameters.ContainsKey(e.parameter) && parameters[e.parameter] is bool && !(bool)parameters[e.parameter] && !e.always) yield break;
-			gameObject.SendMessage(e.functionName, SendMessageOptions.DontRequireReceiver);
+			gameObject.SendMessage(e.functionName, e.argument, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 	/// <summary>Runs an animator's pending events.</summary>
@@ -119,6 +119,8 @@ namespace UnityEngine {
 	public class AnimationEvent {
 		public string parameter, functionName;
 		public float delay;
+		/// <summary>What the function is called with (the event's int/enum, float, string or object parameter); none if null.</summary>
+		public object argument;
 		/// <summary>Sent even when the parameter was turned off again before the delay.</summary>
 		public bool always = true;
 	}

@@ -1,0 +1,45 @@
+using System.Linq;
+using GooglePlayGames;
+using Soomla.Store;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static Example.Build;
+using static J3RunTests;
+
+/// <summary>J12: achievements met in a run, shown as a toast when signed out, listed and paid at game over.</summary>
+public class J12AchievementTests : GameTest {
+	[Fact]
+	public void AnAchievementMetInARunToastsThenIsListedAndPaidAtGameOverAndTheListShowsWhichAreMet() {
+		PlayGamesPlatform.RefuseSignIn = true;
+		Returning();
+		StatsManager.instance.SaveData.DistanceTotal = 5000;
+		Run("press Submit");
+		While(() => !Shown("achievementHolder/achievementPrefab(Clone)"), 2);
+		Assert.Equal("Frequent Walker", Text("achievementHolder/achievementPrefab(Clone)/title"));
+		Run("wait 2.1");
+		Assert.False(Shown("achievementHolder/achievementPrefab(Clone)"));
+
+		Run("wait 0.5");
+		Run("touch began");
+		While(() => !Shown("continueModal"));
+		Run("click Canvas/continueModal/cancelButton");
+		While(() => !Shown("achievementsModal"), 2);
+		Assert.True(Shown("achievementsModal") && !Shown("gameOverPanel"));
+		Run("wait 0.4");
+		Assert.Equal("Frequent Walker", Text("achievementsModal/itemParent/achievementPrefab(Clone)/title"));
+		Assert.Contains("Canvas/achievementsModal/okButton [button, off]", Run("screen"));
+		Run("wait 1");
+		Assert.Equal(100, StoreInventory.GetItemBalance("currency_greenbacks"));
+		Run("click Canvas/achievementsModal/okButton");
+		Assert.True(Shown("gameOverPanel") && !Shown("achievementsModal"));
+		Assert.Empty(StatsManager.instance.AchievementsUnreported);
+
+		Run("press Submit");
+		Run("frames 5");
+		Run("click Canvas/startPanel/achievementsOpenButton");
+		var rows = EngineHost.Find("Canvas/slidersPanel/displayPanel/Achievements").GetComponentsInChildren<AchievementUI>();
+		Assert.Equal(5, rows.Length);
+		Assert.All(rows, r => Assert.Equal(Get<Text>(r, "title").text == "Frequent Walker" ? Color.white : Color.gray, r.GetComponent<Image>().color));
+	}
+}
