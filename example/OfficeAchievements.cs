@@ -7,7 +7,7 @@ namespace Example {
 	public static partial class Scenes {
 		/// <summary>Achievements, leaderboards, sharing, replays and the rate prompt: one achievement row prefab for the
 		/// toasts, the game over modal and the slider's list; the toast holder with the in-game queue; the rate and big
-		/// screenshot panels; game over's thumbnail; the start screen's leaderboard button and the managers' boards.</summary>
+		/// screenshot panels; game over's thumbnail; the start screen's leaderboard button.</summary>
 		static partial void OfficeAchievements(GameObject canvas) {
 			var ui = canvas.GetComponent<UIManager>();
 			GameObject row = EngineHost.Prefab("achievementPrefab", typeof(Image), typeof(AchievementUI));
@@ -18,7 +18,11 @@ namespace Example {
 			Set(ui, "achievementHolder", holder.transform);
 			Set(holder.GetComponent<AchievementInGame>(), "achievementItemPrefab", row);
 			Set(Panel(ui, "achievementsModal", canvas, typeof(AchievementModal)).GetComponent<AchievementModal>(), "achievementPrefab", row);
-			Transform display = UI("displayPanel", UI("slidersPanel", canvas.transform).transform).transform;
+			// The slider's list, made here (or in the panel another builder began) as OfficeSliders names it.
+			Transform display = canvas.transform;
+			foreach (string name in new[] { "slidersPanel", "displayPanel" }) {
+				display = display.Find(name) ?? UI(name, display).transform;
+			}
 			Set(UI("Achievements", display, typeof(AchievementListUI)).GetComponent<AchievementListUI>(), "achievementItemPrefab", row);
 
 			Panel(ui, "ratingPanel", canvas, typeof(RateModal));
@@ -33,9 +37,6 @@ namespace Example {
 
 			GameObject board = UI("leaderboardButton", canvas.transform.Find("startPanel"), typeof(Image), typeof(LeaderboardButton));
 			Set(board.GetComponent<LeaderboardButton>(), "enableColor", Color.white);
-			GameObject stats = Array.Find(Get<GameObject[]>(UnityEngine.Object.FindObjectOfType<Loader>(), "managers"), m => m.GetComponent<StatsManager>() != null);
-			Set(stats.GetComponent<StatsManager>(), "gameDistanceBoard", "board_distance");
-			Set(stats.GetComponent<StatsManager>(), "gameTakedownsBoard", "board_takedowns");
 		}
 	}
 }

@@ -36,10 +36,13 @@ namespace Example {
 		static void Managers() {
 			GameObject gameManager = EngineHost.Prefab("GameManager", typeof(AudioSource), typeof(GameManager));
 			gameManager.GetComponent<AudioSource>().clip = new AudioClip { name = "Music" };
+			GameObject statsManager = EngineHost.Prefab("StatsManager", typeof(StatsManager));
+			Set(statsManager.GetComponent<StatsManager>(), "gameDistanceBoard", "board_distance");
+			Set(statsManager.GetComponent<StatsManager>(), "gameTakedownsBoard", "board_takedowns");
 			var loader = Obj("Loader", null, typeof(Loader)).GetComponent<Loader>();
 			Set(loader, "managers", new[] {
 				gameManager,
-				EngineHost.Prefab("StatsManager", typeof(StatsManager)),
+				statsManager,
 				EngineHost.Prefab("InventoryManager", typeof(InventoryManager)),
 				EngineHost.Prefab("StoreManager", typeof(StoreManager)),
 				EngineHost.Prefab("RecordingManager", typeof(RecordingManager)),

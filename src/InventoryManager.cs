@@ -259,6 +259,7 @@ public class InventoryManager : MonoBehaviour {
 		if (!inventoryItems.Contains(item)) {
 			inventoryItems.Add(item);
 			lockedItems.Remove(item);
+			unlockedItems.Remove(item);
 			setAvailablePickups();
 		}
 	}

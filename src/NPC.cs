@@ -14,6 +14,13 @@ public class NPC : Character {
 	/// </summary>
 	[SerializeField]
 	private float chaseDistance = 3f;
+	/// <summary>
+	/// In the tutorial, this far ahead of the player on its line it is in firing range.
+	/// </summary>
+	[SerializeField]
+	private float fireDistance = 4f;
+	private bool inRange;
+	private bool passed;
 	private int waypoint;
 	private AI ai;
 	private Transform player;
@@ -56,6 +63,24 @@ public class NPC : Character {
 	}
 
 	/// <summary>
+	/// In the tutorial a co-worker is a target: coming into firing range it asks for a shot, once;
+	/// passed while still up, it counts as a miss.
+	/// </summary>
+	void Update() {
+		if(!GameManager.InTutorial || dead || passed) {
+			return;
+		}
+		Vector3 gap = Location - player.position;
+		if(gap.x < 0) {
+			passed = true;
+			TutorialEvents.TargetResult(false);
+		} else if(!inRange && gap.x <= fireDistance && Mathf.Abs(gap.y) < col.size.y / 2) {
+			inRange = true;
+			TutorialEvents.EnemyFire();
+		}
+	}
+
+	/// <summary>
 	/// Sends the AI on to the next waypoint; after the last comes the first.
 	/// </summary>
 	public void SetNextPatrolWaypoint() {
@@ -66,10 +91,13 @@ public class NPC : Character {
 	}
 
 	/// <summary>
-	/// Taken down, it stops where it is.
+	/// Taken down, it stops where it is; in the tutorial that is a hit.
 	/// </summary>
 	protected override void death() {
 		base.death();
 		ai.Moving = false;
+		if(GameManager.InTutorial) {
+			TutorialEvents.TargetResult(true);
+		}
 	}
 }

@@ -177,7 +177,10 @@ public class UIManager : MonoBehaviour {
 	}
 
 	private void showAchievement(AchievementCR achievement, bool display) {
-		if(display) {
+		if(display && achievementCallback != null) {
+			// The in-game popup queue, when one has registered, shows them one at a time.
+			ShowAchievement(achievement);
+		} else if(display) {
 			GameObject newAchievement = Instantiate(achievementPrefab);
 			newAchievement.transform.SetParent(achievementHolder, false);
 			newAchievement.BroadcastMessage("AddAchievementData", achievement);

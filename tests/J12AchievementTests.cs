@@ -7,16 +7,21 @@ using Xunit;
 using static Example.Build;
 using static J3RunTests;
 
-/// <summary>J12: achievements met in a run, shown as a toast when signed out, listed and paid at game over.</summary>
+/// <summary>J12: achievements met in a run, shown one at a time when signed out, listed and paid at game over.</summary>
 public class J12AchievementTests : GameTest {
 	[Fact]
 	public void AnAchievementMetInARunToastsThenIsListedAndPaidAtGameOverAndTheListShowsWhichAreMet() {
 		PlayGamesPlatform.RefuseSignIn = true;
 		Returning();
 		StatsManager.instance.SaveData.DistanceTotal = 5000;
+		StatsManager.instance.SaveData.TakedownsTotal = 100;
 		Run("press Submit");
 		While(() => !Shown("achievementHolder/achievementPrefab(Clone)"), 2);
-		Assert.Equal("Frequent Walker", Text("achievementHolder/achievementPrefab(Clone)/title"));
+		string first = Text("achievementHolder/achievementPrefab(Clone)/title");
+		Assert.Single(EngineHost.Find("Canvas/achievementHolder").GetComponentsInChildren<AchievementUI>());
+		Run("wait 2.1");
+		string second = Text("achievementHolder/achievementPrefab(Clone)/title");
+		Assert.Equal(new[] { "Frequent Walker", "Hostile Workplace" }, new[] { first, second }.OrderBy(t => t));
 		Run("wait 2.1");
 		Assert.False(Shown("achievementHolder/achievementPrefab(Clone)"));
 
@@ -27,10 +32,10 @@ public class J12AchievementTests : GameTest {
 		While(() => !Shown("achievementsModal"), 2);
 		Assert.True(Shown("achievementsModal") && !Shown("gameOverPanel"));
 		Run("wait 0.4");
-		Assert.Equal("Frequent Walker", Text("achievementsModal/itemParent/achievementPrefab(Clone)/title"));
+		Assert.Equal(first, Text("achievementsModal/itemParent/achievementPrefab(Clone)/title"));
 		Assert.Contains("Canvas/achievementsModal/okButton [button, off]", Run("screen"));
-		Run("wait 1");
-		Assert.Equal(100, StoreInventory.GetItemBalance("currency_greenbacks"));
+		Run("wait 1.5");
+		Assert.Equal(200, StoreInventory.GetItemBalance("currency_greenbacks"));
 		Run("click Canvas/achievementsModal/okButton");
 		Assert.True(Shown("gameOverPanel") && !Shown("achievementsModal"));
 		Assert.Empty(StatsManager.instance.AchievementsUnreported);
@@ -40,6 +45,6 @@ public class J12AchievementTests : GameTest {
 		Run("click Canvas/startPanel/achievementsOpenButton");
 		var rows = EngineHost.Find("Canvas/slidersPanel/displayPanel/Achievements").GetComponentsInChildren<AchievementUI>();
 		Assert.Equal(5, rows.Length);
-		Assert.All(rows, r => Assert.Equal(Get<Text>(r, "title").text == "Frequent Walker" ? Color.white : Color.gray, r.GetComponent<Image>().color));
+		Assert.All(rows, r => Assert.Equal((Get<Text>(r, "title").text == first || Get<Text>(r, "title").text == second) ? Color.white : Color.gray, r.GetComponent<Image>().color));
 	}
 }

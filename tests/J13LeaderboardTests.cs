@@ -5,16 +5,23 @@ using UnityEngine.UI;
 using Xunit;
 using static J3RunTests;
 
-/// <summary>J13: scores go to their boards at game over when signed in; the leaderboard button signs in.</summary>
+/// <summary>J13 (and J12 signed in): achievements and, at game over, scores go to the platform; the leaderboard
+/// button signs in when signed out.</summary>
 public class J13LeaderboardTests : GameTest {
 	[Fact]
-	public void SignedInTheRunsScoresGoToTheirBoardsAtGameOver() {
+	public void SignedInAchievementsAndTheRunsScoresGoToThePlatform() {
 		Returning();
+		StatsManager.instance.SaveData.DistanceTotal = 5000;
 		StatsManager.instance.SaveData.SetWeaponTakedowns(new Dictionary<string, int> { { "Rubber Band", 3 } });
 		RunIntoCoWorker();
+		Assert.Equal(100, PlayGamesPlatform.Instance.Progress["ach_total_distance"]);
+		Assert.Null(EngineHost.Find("Canvas/achievementHolder").GetComponentInChildren<AchievementUI>());
 		int distance = StatsManager.instance.DistanceTraveled;
 		Run("click Canvas/continueModal/cancelButton");
-		While(() => !Shown("gameOverPanel"), 2);
+		While(() => !Shown("achievementsModal"), 2);
+		Run("wait 1.5");
+		Run("click Canvas/achievementsModal/okButton");
+		Assert.True(Shown("gameOverPanel"));
 		Assert.Equal(distance, PlayGamesPlatform.Instance.Scores["board_distance"]);
 		Assert.Equal(0, PlayGamesPlatform.Instance.Scores["board_takedowns"]);
 		Assert.Equal(3, PlayGamesPlatform.Instance.Scores["board_rubberband"]);
