@@ -33,9 +33,6 @@ namespace Example {
 
 			GameObject achievements = Part(display, "Achievements", typeof(AchievementListUI));
 			Set(sliders, "achievementsGrid", (RectTransform)achievements.transform);
-			if (Get<GameObject>(achievements.GetComponent<AchievementListUI>(), "achievementItemPrefab") == null) {
-				Set(achievements.GetComponent<AchievementListUI>(), "achievementItemPrefab", EngineHost.Prefab("achievementItemPrefab", typeof(Image), typeof(AchievementUI)));
-			}
 
 			GameObject email = Part(display, "Email", typeof(EmailSignUp));
 			Set(sliders, "emailGrid", (RectTransform)email.transform);
@@ -46,9 +43,11 @@ namespace Example {
 			Set(signUp, "signUpButton", UI("signUpButton", signupDisplay.transform, typeof(Button)).GetComponent<Button>());
 			Set(signUp, "facebookButton", UI("facebookButton", signupDisplay.transform, typeof(Button)).GetComponent<Button>());
 
-			if (Get<GameObject>(ui, "hudPanel") == null) Set(ui, "hudPanel", UI("hudPanel", canvas.transform));
+			// Only the settings grid is showing when the scene starts.
+			foreach (GameObject grid in new[] { stats, credits, achievements, email }) grid.SetActive(false);
+
 			Part(Get<GameObject>(ui, "hudPanel").transform, "controlLayout", typeof(ControlLayout));
-			if (Get<GameObject>(ui, "startPanel") != null) Part(Get<GameObject>(ui, "startPanel").transform, "EmailButton", typeof(EmailButton));
+			Part(Get<GameObject>(ui, "startPanel").transform, "EmailButton", typeof(EmailButton));
 
 			// The UI object of that name under the parent, made if missing, with the components it lacks.
 			static GameObject Part(Transform parent, string name, params Type[] components) {

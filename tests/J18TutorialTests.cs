@@ -19,8 +19,8 @@ public class J18TutorialTests : GameTest {
 	static void To(TutorialStep step) { while (!At(step)) TutorialEvents.NextStep(); }
 	static int Logged(string line) { return Debug.Lines.Count(l => l == "GameAnalytics: design " + line); }
 
-	/// <summary>Runs on, steering onto the line of the nearest target ahead (a target point, a pickup not yet
-	/// taken, a co-worker still up) and firing when the arrow shows, until the next step's intro shows.</summary>
+	/// <summary>Runs on, steering onto the line of the nearest target ahead (a target point, a pickup, a
+	/// co-worker still up) and firing when the arrow shows, until the next step's intro shows.</summary>
 	static void Chase() {
 		Run("touch began");
 		for (int i = 0; i < 3000 && !Shown(Modal); i++) {

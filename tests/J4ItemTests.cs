@@ -70,6 +70,7 @@ public class J4ItemTests : GameTest {
 	public void ANewlyUnlockedItemDropsOnceAndPickedUpOpensTheEquipScreen() {
 		Returning();
 		StartRun();
+		// Above the co-workers' line to past the second one, then down to the third room's New Equip point (42, -2).
 		Steer(3.6f);
 		While(() => Runner.position.x < 36f);
 		Steer(-2f);
@@ -80,6 +81,7 @@ public class J4ItemTests : GameTest {
 		Assert.True(!GameManager.Pause && Shown("hudPanel"));
 		Assert.Equal("10", Ammo);
 
+		// Rooms set up after it was found (the fifth's New Equip point at 90) no longer drop it.
 		Steer(3.6f);
 		While(() => Runner.position.x < 75f);
 		Assert.Contains(Object.FindObjectsOfType<Room>(), r => r.transform.position.x == 96f);
@@ -109,6 +111,7 @@ public class J4ItemTests : GameTest {
 	public void DoctorsNoteTakesTheFirstHitOfARun() {
 		Returning();
 		Own("doctors_note_id");
+		// The first room's co-worker (at 6 to 10) is shrugged off; the second room's ends the run.
 		RunIntoCoWorker();
 		Assert.InRange(Runner.position.x, 20f, 40f);
 	}

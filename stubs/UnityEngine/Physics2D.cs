@@ -49,8 +49,9 @@ namespace UnityEngine {
 	public class Collision2D {
 		public Collider2D collider;
 		public Rigidbody2D rigidbody;
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
+		/// <summary>The incoming body's object, or the collider's when it has no body, as in Unity.</summary>
+		public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
+		public Transform transform { get { return gameObject.transform; } }
 	}
 
 	public static class Physics2D {
