@@ -95,7 +95,9 @@ namespace Example {
 		}
 
 		static void Print(Transform t, string path, StringBuilder sb) {
-			if (!t.gameObject.activeInHierarchy) return;
+			// What is inactive, or slid off the screen, is not seen.
+			Vector3 at = t.position;
+			if (!t.gameObject.activeInHierarchy || Math.Abs(at.x) > UnityEngine.Screen.width / 2 || Math.Abs(at.y) > UnityEngine.Screen.height / 2) return;
 			var text = t.GetComponent<Text>();
 			var input = t.GetComponent<InputField>();
 			string marks = (t.GetComponent<Button>() != null ? " [button" + (t.GetComponent<Button>().interactable ? "]" : ", off]") : "")

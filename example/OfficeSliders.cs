@@ -14,6 +14,15 @@ namespace Example {
 			var sliders = panel.GetComponent<SlidersModal>();
 			Transform display = Part(panel.transform, "displayPanel").transform;
 			Set(sliders, "displayPanel", (RectTransform)display);
+			// Both parts rest off screen; SlidersModal slides them on when it opens.
+			((RectTransform)display).anchoredPosition = new Vector2(0f, -720f);
+			Set(sliders, "title", Part(display, "title", typeof(Text)).GetComponent<Text>());
+			Transform buttons = Part(panel.transform, "buttonsPanel").transform;
+			((RectTransform)buttons).anchoredPosition = new Vector2(0f, 440f);
+			Set(sliders, "buttonsPanel", (RectTransform)buttons);
+			foreach (string tab in new[] { "settingsButton", "statsButton", "creditsButton", "achievementsButton", "emailButton", "closeButton" }) {
+				Set(sliders, tab, Part(buttons, tab, typeof(Button)).GetComponent<Button>());
+			}
 
 			GameObject settings = Part(display, "Settings");
 			Set(sliders, "settingsGrid", (RectTransform)settings.transform);

@@ -14,24 +14,25 @@ public class J14SliderTests : GameTest {
 		StatsManager.instance.SaveData.DistanceBest = 400;
 		J19StartTests.Returning(7);
 		Run("click Canvas/startPanel/settingsOpenButton");
+		Run("frames 41");
 		Assert.False(J19StartTests.Start<RectTransform>("talkBubblePanel").gameObject.activeSelf);
-		Assert.Contains("Canvas/slidersPanel/title \"SETTINGS\"", Run("screen"));
+		Assert.Contains("Canvas/slidersPanel/displayPanel/title \"SETTINGS\"", Run("screen"));
 
-		Run("click Canvas/slidersPanel/statsButton");
+		Run("click Canvas/slidersPanel/buttonsPanel/statsButton");
 		Run("frames 90");
 		string screen = Run("screen");
-		Assert.Contains("Canvas/slidersPanel/title \"STATS\"", screen);
+		Assert.Contains("Canvas/slidersPanel/displayPanel/title \"STATS\"", screen);
 		Assert.Null(EngineHost.Find(Grids + "Settings"));
 		var rows = EngineHost.Find(Grids + "Stats").GetComponentsInChildren<Text>().Select(t => t.text).ToList();
 		Assert.Equal(new[] { "Best Takedowns", "0", "Total Takedowns", "0", "Best Distance", "400", "Total Distance", "0", "Total Games", "7", "Achievements", "0" }, rows);
 
-		Run("click Canvas/slidersPanel/creditsButton");
+		Run("click Canvas/slidersPanel/buttonsPanel/creditsButton");
 		Run("frames 90");
 		Run("click " + Grids + "Credits/itemParent/creditItemPrefab(Clone)/linkButton");
 		Assert.Contains("OpenURL: https://soom.la", Debug.Lines);
 		Assert.False(EngineHost.Find(Grids + "Credits").GetComponentsInChildren<CreditItemUI>().Last().transform.Find("linkButton").gameObject.activeSelf);
 
-		Run("click Canvas/slidersPanel/closeButton");
+		Run("click Canvas/slidersPanel/buttonsPanel/closeButton");
 		Assert.True(J19StartTests.Start<RectTransform>("talkBubblePanel").gameObject.activeSelf);
 	}
 

@@ -10,6 +10,7 @@ public class J15EmailTests : GameTest {
 		StartGame();
 		J19StartTests.Returning();
 		Run("click Canvas/startPanel/EmailButton/button");
+		Run("frames 41");
 	}
 
 	[Fact]
