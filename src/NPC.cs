@@ -31,10 +31,11 @@ public class NPC : Character {
 	}
 
 	/// <summary>
-	/// The spawn point's other children are the waypoints.
+	/// The player is found by its script, as coffee retags it; the spawn point's other children are
+	/// the waypoints.
 	/// </summary>
 	void Start() {
-		player = GameObject.FindGameObjectWithTag("Player").transform;
+		player = FindObjectOfType<Player>().transform;
 		foreach(Transform point in transform.parent) {
 			if(point != transform) {
 				patrolWaypoints.Add(point);

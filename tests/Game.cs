@@ -13,6 +13,9 @@ public abstract class GameTest : IDisposable {
 		UnityEngine.Debug.Quiet = true;
 		UnityEngine.Debug.Lines.Clear();
 		Example.Scenes.Register();
+		// A fresh game process starts outside a run and outside the tutorial.
+		typeof(GameManager).GetProperty("InTutorial").SetValue(null, false);
+		typeof(GameManager).GetProperty("InGame").SetValue(null, false);
 	}
 
 	public void Dispose() {

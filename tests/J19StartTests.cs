@@ -13,7 +13,7 @@ public class J19StartTests : GameTest {
 		save.Reward(save.GetRewardDay());
 		save.TotalRuns = runs;
 		StatsManager.instance.Save();
-		GameManager.instance.LoadLevel(Scene.Office);
+		TutorialEvents.TutorialEnd();
 		EngineHost.Frames(5);
 	}
 
