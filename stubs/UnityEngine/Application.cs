@@ -6,16 +6,10 @@ using System.IO;
 using System.Text.Json;
 
 namespace UnityEngine {
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor, LinuxPlayer }
-
 	public static class Application {
 		public static string loadedLevelName { get; internal set; }
 		public static int loadedLevel { get; internal set; } = -1;
 		public static int targetFrameRate = -1;
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return true; } }
-		public static string version { get { return "1.0"; } }
 		static string dataPath = Path.Combine(Path.GetTempPath(), "cubicle-player");
 		public static string persistentDataPath {
 			get { Directory.CreateDirectory(dataPath); return dataPath; }
@@ -25,7 +19,6 @@ namespace UnityEngine {
 		public static void LoadLevel(string name) { Engine.pendingLevel = name; }
 		public static void LoadLevel(int index) { Engine.pendingLevel = index; }
 		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
-		public static void Quit() { Debug.Log("Application.Quit"); }
 	}
 
 	public static class Debug {
@@ -48,7 +41,6 @@ namespace UnityEngine {
 	public static class Screen {
 		public static int width { get { return 1280; } }
 		public static int height { get { return 720; } }
-		public static float dpi { get { return 320f; } }
 	}
 
 	public static class PlayerPrefs {
@@ -72,9 +64,6 @@ namespace UnityEngine {
 		}
 		public static void Save() { System.IO.File.WriteAllText(File, JsonSerializer.Serialize(Prefs)); }
 
-		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { Prefs.Remove(key); Save(); }
-		public static void DeleteAll() { Prefs.Clear(); Save(); }
 		public static void SetInt(string key, int value) { Set(key, value); }
 		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }

@@ -32,8 +32,6 @@ namespace UnityEngine {
 
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
-		public bool mute, loop, playOnAwake = true;
-		public float volume = 1f;
 		[NonSerialized] bool playing;
 		public bool isPlaying { get { return playing; } }
 		public void Play() { playing = clip != null; }
@@ -51,7 +49,6 @@ namespace UnityEngine {
 	public sealed class SpriteRenderer : Renderer {
 		public Sprite sprite;
 		public Color color = Color.white;
-		public bool flipX;
 	}
 
 	public sealed class ParticleSystem : Component {
@@ -69,7 +66,6 @@ namespace UnityEngine {
 				return go == null ? null : go.GetComponent<Camera>();
 			}
 		}
-		public Color backgroundColor;
 		public float orthographicSize = 5f;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 		public int pixelWidth { get { return Screen.width; } }
@@ -80,7 +76,6 @@ namespace UnityEngine {
 	public class Animator : Behaviour {
 		[NonSerialized] Dictionary<string, object> parameters = new Dictionary<string, object>();
 		public List<AnimationEvent> events = new List<AnimationEvent>();
-		public RuntimeAnimatorController runtimeAnimatorController;
 		public float speed = 1f;
 
 		public void SetBool(string name, bool value) {
@@ -92,9 +87,6 @@ namespace UnityEngine {
 		public void SetFloat(string name, float value) { parameters[name] = value; }
 		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) && v is int ? (int)v : 0; }
-		public void SetTrigger(string name) { parameters[name] = true; Fire(name); }
-		public void ResetTrigger(string name) { parameters[name] = false; }
 		public void Play(string stateName) { Fire(stateName); }
 
 		void Fire(string name) {
@@ -124,5 +116,4 @@ namespace UnityEngine {
 		/// <summary>Sent even when the parameter was turned off again before the delay.</summary>
 		public bool always = true;
 	}
-	public class RuntimeAnimatorController : Object {}
 }

@@ -58,20 +58,6 @@ namespace UnityEngine {
 			return Engine.StartCoroutine(this, routine, methodName);
 		}
 		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, c => c.methodName == methodName); }
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c.routine == routine); }
-		public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c == routine); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, c => true); }
-
-		public void Invoke(string methodName, float time) {
-			StartCoroutine(InvokeLater(methodName, time));
-		}
-		IEnumerator InvokeLater(string methodName, float time) {
-			yield return new WaitForSeconds(time);
-			Engine.Invoke(this, Engine.FindMessage(GetType(), methodName, null), null);
-		}
-		public void CancelInvoke() { Engine.StopCoroutines(this, c => c.methodName == null && c.routine.GetType().Name.Contains("InvokeLater")); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	/// <summary>A running coroutine; yielding it waits until it ends.</summary>
@@ -92,6 +78,4 @@ namespace UnityEngine {
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction {}
-	public sealed class WaitForFixedUpdate : YieldInstruction {}
 }

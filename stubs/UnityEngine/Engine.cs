@@ -15,7 +15,6 @@ namespace UnityEngine {
 		internal static GameObject prefabHolder;
 		internal static int holding;
 		internal static object pendingLevel;
-		internal static Action<int> frameHook;
 
 		internal static void Register(GameObject go) { objects.Add(go); }
 		internal static IEnumerable<GameObject> SceneObjects() { return objects.Where(go => !go.destroyed).ToList(); }
@@ -223,7 +222,6 @@ namespace UnityEngine {
 			foreach (Behaviour b in live) if (b.isActiveAndEnabled && !b.destroyed && b.started) Call(b, "Update");
 			RunCoroutines();
 			foreach (Behaviour b in live) if (b.isActiveAndEnabled && !b.destroyed && b.started) Call(b, "LateUpdate");
-			if (frameHook != null) frameHook(Time.frameCount);
 			EndOfFrame();
 		}
 
@@ -368,7 +366,6 @@ namespace UnityEngine {
 			pendingLevel = null;
 			holding = 0;
 			prefabHolder = null;
-			frameHook = null;
 		}
 	}
 }

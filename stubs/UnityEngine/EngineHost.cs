@@ -57,9 +57,6 @@ namespace UnityEngine {
 			while (Time.realtimeSinceStartup < end - 0.0001f) Engine.Frame();
 		}
 
-		/// <summary>Called at the end of every frame with the frame number.</summary>
-		public static Action<int> FrameHook { set { Engine.frameHook = value; } }
-
 		public static IEnumerable<GameObject> Objects { get { return Engine.SceneObjects().Where(go => go.activeInHierarchy); } }
 
 		/// <summary>Finds an object of the running scenes by its hierarchy path, e.g. "Canvas/Start/startButton";

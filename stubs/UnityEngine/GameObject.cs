@@ -158,7 +158,6 @@ namespace UnityEngine {
 		}
 
 		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) {
 			return Engine.SceneObjects().Where(go => go.tag == tag && go.activeInHierarchy).ToArray();
 		}

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum KeyCode { None, Escape, Space, Return, UpArrow, DownArrow, LeftArrow, RightArrow }
+	public enum KeyCode { None, Escape }
 
 	public struct Touch {
 		public int fingerId;
@@ -14,7 +14,6 @@ namespace UnityEngine {
 
 	public static class Input {
 		static HashSet<string> down = new HashSet<string>();
-		static HashSet<string> held = new HashSet<string>();
 		static Dictionary<string, float> axes = new Dictionary<string, float>();
 		static List<Touch> touchList = new List<Touch>();
 		public static bool simulateMouseWithTouches;
@@ -27,21 +26,10 @@ namespace UnityEngine {
 		public static void AddTouch(Touch touch) { touchList.Add(touch); }
 
 		public static bool GetButtonDown(string name) { return down.Contains(name); }
-		public static bool GetButton(string name) { return down.Contains(name) || held.Contains(name); }
-		public static bool GetButtonUp(string name) { return false; }
-		public static bool GetKeyDown(KeyCode key) { return down.Contains(key.ToString()); }
-		public static bool GetKeyDown(string name) { return down.Contains(name); }
-		public static bool GetKey(KeyCode key) { return GetButton(key.ToString()); }
-		public static bool GetKey(string name) { return GetButton(name); }
-		public static bool GetMouseButtonDown(int button) { return down.Contains("Mouse" + button); }
-		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
-		public static float GetAxisRaw(string name) { return GetAxis(name); }
-		public static bool anyKeyDown { get { return down.Count > 0; } }
-		public static bool anyKey { get { return down.Count > 0 || held.Count > 0; } }
+		public static bool GetKey(KeyCode key) { return down.Contains(key.ToString()); }
+		public static float GetAxisRaw(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0f; }
 		public static int touchCount { get { return touchList.Count; } }
 		public static Touch GetTouch(int index) { return touchList[index]; }
-		public static Touch[] touches { get { return touchList.ToArray(); } }
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
 
 		internal static void EndFrame() {
 			down.Clear();
@@ -49,7 +37,6 @@ namespace UnityEngine {
 		}
 		internal static void Reset() {
 			EndFrame();
-			held.Clear();
 			axes.Clear();
 		}
 	}

@@ -8,8 +8,6 @@ namespace UnityEngine {
 	public sealed class Rigidbody2D : Component {
 		public Vector2 velocity;
 		public float angularVelocity;
-		public float gravityScale = 1f;
-		public bool isKinematic;
 	}
 
 	public class Collider2D : Behaviour {

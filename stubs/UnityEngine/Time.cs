@@ -7,7 +7,6 @@ namespace UnityEngine {
 		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get { return Step; } }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float fixedDeltaTime { get { return deltaTime; } set { } }
 		public static float timeScale = 1f;
 		public static int frameCount { get; private set; }
 

@@ -48,16 +48,7 @@ namespace UnityEngine {
 			set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
 		}
 		public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
-		public Vector3 eulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return eulerAngles; } set { eulerAngles = value; } }
 		public Vector3 lossyScale { get { return localScale; } }
-		public Vector3 right { get { return Vector3.right; } }
-		public Vector3 up { get { return Vector3.up; } }
-		public Vector3 forward { get { return Vector3.forward; } }
-
-		public void Translate(Vector3 translation) { localPosition += translation; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Rotate(Vector3 eulers) { }
 
 		public Transform GetChild(int index) { return children[index]; }
 		public int GetSiblingIndex() { return parentTransform == null ? 0 : parentTransform.children.IndexOf(this); }
@@ -66,13 +57,6 @@ namespace UnityEngine {
 			parentTransform.children.Remove(this);
 			parentTransform.children.Insert(Math.Min(Math.Max(index, 0), parentTransform.children.Count), this);
 		}
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public bool IsChildOf(Transform other) {
-			for (Transform t = this; t != null; t = t.parentTransform) if (ReferenceEquals(t, other)) return true;
-			return false;
-		}
-		public void DetachChildren() { foreach (Transform child in children.ToList()) child.SetParent(null); }
 
 		/// <summary>Finds a child by name, or a descendant by a path such as "Boundaries/Top".</summary>
 		public Transform Find(string path) {
@@ -84,6 +68,7 @@ namespace UnityEngine {
 			return t;
 		}
 		public Transform FindChild(string path) { return Find(path); }
+		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 	}
@@ -93,17 +78,11 @@ namespace UnityEngine {
 		public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
 		public Vector2 pivot = new Vector2(0.5f, 0.5f);
 		public Vector2 sizeDelta = new Vector2(100f, 100f);
-		public Vector2 offsetMin;
-		public Vector2 offsetMax;
 
 		public Vector2 anchoredPosition {
 			get { return new Vector2(localPosition.x, localPosition.y); }
 			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
 		}
 		public Rect rect { get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); } }
-		public void SetSizeWithCurrentAnchors(Axis axis, float size) {
-			if (axis == Axis.Horizontal) sizeDelta.x = size; else sizeDelta.y = size;
-		}
-		public enum Axis { Horizontal, Vertical }
 	}
 }

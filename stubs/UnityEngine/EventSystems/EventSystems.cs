@@ -19,6 +19,5 @@ namespace UnityEngine.EventSystems {
 		/// <summary>Touches the host sends are over the game world, not over UI.</summary>
 		public bool IsPointerOverGameObject(int pointerId) { return false; }
 		public bool IsPointerOverGameObject() { return false; }
-		public void SetSelectedGameObject(GameObject selected) {}
 	}
 }

@@ -7,34 +7,19 @@ using UnityEngine.EventSystems;
 namespace UnityEngine.UI {
 	public class Graphic : Behaviour {
 		public Color color = Color.white;
-		public bool raycastTarget = true;
-		public Material material;
-		public RectTransform rectTransform { get { return (RectTransform)transform; } }
 	}
-	public class MaskableGraphic : Graphic {}
 
-	public class Image : MaskableGraphic {
-		public enum Type { Simple, Sliced, Tiled, Filled }
+	public class Image : Graphic {
 		public Sprite sprite;
-		public Type type;
-		public float fillAmount = 1f;
-		public bool preserveAspect;
-		public Sprite overrideSprite { get { return sprite; } set { sprite = value; } }
-	}
-	public class RawImage : MaskableGraphic {
-		public Texture texture;
 	}
 
-	public class Text : MaskableGraphic {
+	public class Text : Graphic {
 		[SerializeField] string m_Text = "";
-		public int fontSize = 14;
-		public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
+		public string text { get { return m_Text; } set { m_Text = value ?? ""; } }
 	}
 
 	public class Selectable : Behaviour {
 		public bool interactable = true;
-		public Graphic targetGraphic;
-		public Image image { get { return targetGraphic as Image ?? GetComponent<Image>(); } }
 	}
 
 	public class Button : Selectable, IPointerClickHandler {
@@ -63,8 +48,6 @@ namespace UnityEngine.UI {
 	}
 
 	public class InputField : Selectable {
-		[Serializable] public class SubmitEvent : UnityEvent<string> {}
-		public SubmitEvent onEndEdit = new SubmitEvent();
 		[SerializeField] string m_Text = "";
 		public string text { get { return m_Text; } set { m_Text = value ?? ""; } }
 	}
@@ -73,11 +56,6 @@ namespace UnityEngine.UI {
 namespace UnityEngine {
 	public sealed class Canvas : Behaviour {
 		public float scaleFactor = 1f;
-		public int sortingOrder;
-	}
-	public sealed class CanvasGroup : Behaviour {
-		public float alpha = 1f;
-		public bool interactable = true, blocksRaycasts = true;
 	}
 
 	public static class RectTransformUtility {
@@ -105,29 +83,11 @@ namespace UnityEngine {
 }
 
 namespace UnityEngine.Events {
-	/// <summary>A persistent call, as a scene wires a button to a method of an object.</summary>
-	[Serializable]
-	public class PersistentCall {
-		public Object target;
-		public string methodName;
-		public string argument;
-	}
-
 	[Serializable]
 	public class UnityEvent {
-		public List<PersistentCall> persistentCalls = new List<PersistentCall>();
 		[NonSerialized] List<Action> listeners = new List<Action>();
 		public void AddListener(Action call) { listeners.Add(call); }
-		public void RemoveListener(Action call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
-		/// <summary>Host side: wires the event to a method of an object, copied with it on Instantiate.</summary>
-		public void AddPersistentListener(Object target, string methodName, string argument = null) {
-			persistentCalls.Add(new PersistentCall { target = target, methodName = methodName, argument = argument });
-		}
 		public void Invoke() {
-			foreach (PersistentCall call in persistentCalls.ToArray()) {
-				if (call.target) Engine.Invoke(call.target, Engine.FindMessage(call.target.GetType(), call.methodName, call.argument), call.argument == null ? null : new object[] { call.argument });
-			}
 			foreach (Action a in listeners.ToArray()) {
 				try { a(); } catch (Exception e) { Debug.LogException(e); }
 			}
@@ -138,8 +98,6 @@ namespace UnityEngine.Events {
 	public class UnityEvent<T0> {
 		[NonSerialized] List<Action<T0>> listeners = new List<Action<T0>>();
 		public void AddListener(Action<T0> call) { listeners.Add(call); }
-		public void RemoveListener(Action<T0> call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke(T0 arg) {
 			foreach (Action<T0> a in listeners.ToArray()) {
 				try { a(arg); } catch (Exception e) { Debug.LogException(e); }
