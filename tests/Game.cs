@@ -23,11 +23,22 @@ public abstract class GameTest : IDisposable {
 	}
 
 	/// <summary>Loads the Brand scene and runs until the Office is loaded.</summary>
-	protected static void StartGame() {
+	internal static void StartGame() {
 		EngineHost.LoadScene(0);
 		for (int i = 0; i < 300 && Application.loadedLevelName != "Office"; i++) EngineHost.Frames(1);
 		EngineHost.Frames(2);
 	}
 
-	protected static string Run(string command) { return Example.Commands.Run(command); }
+	/// <summary>A player back after the tutorial who has had today's reward, after this many runs: the Office
+	/// shows the start panel. Starts the game when it is not running.</summary>
+	internal static void Returning(int runs = 0) {
+		if (StatsManager.instance == null) StartGame();
+		SaveData save = StatsManager.instance.SaveData;
+		save.Reward(save.GetRewardDay());
+		save.TotalRuns = runs;
+		TutorialEvents.TutorialEnd();
+		EngineHost.Frames(5);
+	}
+
+	internal static string Run(string command) { return Example.Commands.Run(command); }
 }

@@ -12,7 +12,7 @@ public class J14SliderTests : GameTest {
 	public void TabsShowTheirGridTitledByItsNameAndCloseShowsStart() {
 		StartGame();
 		StatsManager.instance.SaveData.DistanceBest = 400;
-		J19StartTests.Returning(7);
+		Returning(7);
 		Run("click Canvas/startPanel/settingsOpenButton");
 		Run("frames 41");
 		Assert.False(J19StartTests.Start<RectTransform>("talkBubblePanel").gameObject.activeSelf);
@@ -38,8 +38,7 @@ public class J14SliderTests : GameTest {
 
 	[Fact]
 	public void SettingsSwitchControlsMusicAndHelp() {
-		StartGame();
-		J19StartTests.Returning();
+		Returning();
 		Run("press Submit");
 		Run("wait 1");
 		Run("press Submit");

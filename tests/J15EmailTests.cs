@@ -7,8 +7,7 @@ public class J15EmailTests : GameTest {
 	const string Form = "Canvas/slidersPanel/displayPanel/Email/";
 
 	static void OpenEmail() {
-		StartGame();
-		J19StartTests.Returning();
+		Returning();
 		Run("click Canvas/startPanel/EmailButton/button");
 		Run("frames 41");
 	}

@@ -122,8 +122,7 @@ public class J18TutorialTests : GameTest {
 
 	[Fact]
 	public void RepeatFromSettingsRunsItAgainAndRestartStartsItOver() {
-		StartGame();
-		J19StartTests.Returning();
+		Returning();
 		Run("click Canvas/startPanel/settingsOpenButton");
 		Run("click Canvas/slidersPanel/displayPanel/Settings/RepeatTutorial/button");
 		Assert.Equal("Are you sure you want to load the tutorial?", Text("confirmPanel/message"));

@@ -6,23 +6,11 @@ using static Example.Build;
 
 /// <summary>J19: the start screen's tips, thought and equip button.</summary>
 public class J19StartTests : GameTest {
-	/// <summary>Reloads the Office for a returning player who has had today's reward, after this many runs.</summary>
-	internal static void Returning(int runs = 1) {
-		SaveData save = StatsManager.instance.SaveData;
-		save.TutorialComplete = true;
-		save.Reward(save.GetRewardDay());
-		save.TotalRuns = runs;
-		StatsManager.instance.Save();
-		TutorialEvents.TutorialEnd();
-		EngineHost.Frames(5);
-	}
-
 	/// <summary>The start screen's object in that field.</summary>
 	internal static T Start<T>(string field) { return Get<T>(Object.FindObjectOfType<StartModal>(), field); }
 
 	[Fact]
 	public void TipsWrapBothWays() {
-		StartGame();
 		Returning();
 		string[] tips = Utils.GetScript(Start<TextAsset>("tipScript"));
 		string first = Start<Text>("tipText").text;
@@ -35,7 +23,6 @@ public class J19StartTests : GameTest {
 
 	[Fact]
 	public void EquipButtonAndHintShowOnlyWithItemsOwned() {
-		StartGame();
 		Returning(10);
 		Assert.False(Start<Button>("equipButton").gameObject.activeSelf);
 		Assert.False(Start<GameObject>("equipArrow").activeSelf);

@@ -5,14 +5,6 @@ using Xunit;
 
 /// <summary>J3: a run from the start panel through the rooms to a co-worker, the continue modal and game over.</summary>
 public class J3RunTests : GameTest {
-	/// <summary>A player back after the tutorial who has had today's reward: the Office shows the start panel.</summary>
-	internal static void Returning() {
-		StartGame();
-		StatsManager.instance.SaveData.Reward(1);
-		TutorialEvents.TutorialEnd();
-		EngineHost.Frames(5);
-	}
-
 	internal static Transform Runner { get { return GameObject.FindGameObjectWithTag("Player").transform; } }
 	internal static bool Shown(string path) { return EngineHost.Find("Canvas/" + path) != null; }
 	internal static string Text(string path) { return EngineHost.Find("Canvas/" + path).GetComponent<Text>().text; }

@@ -14,13 +14,6 @@ public class J8CharacterTests : GameTest {
 	static SavedBuild Saved { get { return StatsManager.instance.CharacterBuild; } }
 	static Dictionary<CharacterType, CharacterItem> Build { get { return Get<Dictionary<CharacterType, CharacterItem>>(Object.FindObjectOfType<CharacterModal>(), "characterBuild"); } }
 
-	/// <summary>A new player ends the tutorial with today's reward had: the Office reloads with the start screen.</summary>
-	static void Returning() {
-		StatsManager.instance.SaveData.Reward(StatsManager.instance.SaveData.GetRewardDay());
-		TutorialEvents.TutorialEnd();
-		Run("frames 5");
-	}
-
 	/// <summary>Opens the editor from the start screen.</summary>
 	static void Open() {
 		Run("click Canvas/startPanel/characterButton");
@@ -47,7 +40,6 @@ public class J8CharacterTests : GameTest {
 
 	[Fact]
 	public void ABodySwitchesSexAndBuildADressClearsTopAndBottomAndATopNeedsABottom() {
-		StartGame();
 		Returning();
 		Open();
 		Choose("Body", "male_body");
@@ -76,7 +68,6 @@ public class J8CharacterTests : GameTest {
 
 	[Fact]
 	public void AColourSavedWithDoneIsKeptAfterARestartAndWornAndCancelReverts() {
-		StartGame();
 		Returning();
 		Open();
 		Choose("Body", "male_body");
@@ -111,7 +102,6 @@ public class J8CharacterTests : GameTest {
 
 	[Fact]
 	public void ALockedItemOpensThePromo() {
-		StartGame();
 		Returning();
 		Open();
 		Choose("Body", "male_body");
@@ -124,7 +114,6 @@ public class J8CharacterTests : GameTest {
 
 	[Fact]
 	public void BuyingACharacterGoodInTheStoreUnlocksIt() {
-		StartGame();
 		Returning();
 		StoreInventory.GiveItem("currency_greenbacks", 100);
 		Run("click Canvas/startPanel/storeButton");

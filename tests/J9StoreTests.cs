@@ -13,8 +13,7 @@ public class J9StoreTests : GameTest {
 
 	/// <summary>A returning player with these greenbacks goes from the start panel to the Store.</summary>
 	static void OpenStore(int greenbacks) {
-		StartGame();
-		J19StartTests.Returning();
+		Returning();
 		StoreInventory.GiveItem("currency_greenbacks", greenbacks);
 		Run("click Canvas/startPanel/storeButton");
 		Run("frames 5");
