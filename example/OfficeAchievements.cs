@@ -17,12 +17,7 @@ namespace Example {
 			Set(ui, "achievementHolder", holder.transform);
 			Set(holder.GetComponent<AchievementInGame>(), "achievementItemPrefab", row);
 			Set(Panel(ui, "achievementsModal", canvas, typeof(AchievementModal)).GetComponent<AchievementModal>(), "achievementPrefab", row);
-			// The slider's list, made here (or in the panel another builder began) as OfficeSliders names it.
-			Transform display = canvas.transform;
-			foreach (string name in new[] { "slidersPanel", "displayPanel" }) {
-				display = display.Find(name) ?? UI(name, display).transform;
-			}
-			Set(UI("Achievements", display, typeof(AchievementListUI)).GetComponent<AchievementListUI>(), "achievementItemPrefab", row);
+			Set(canvas.transform.Find("slidersPanel/displayPanel/Achievements").GetComponent<AchievementListUI>(), "achievementItemPrefab", row);
 
 			Panel(ui, "ratingPanel", canvas, typeof(RateModal));
 			// Saved hidden, as its image hides itself for good when it wakes with no screenshot.

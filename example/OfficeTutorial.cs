@@ -39,12 +39,7 @@ namespace Example {
 			point.GetComponent<CircleCollider2D>().isTrigger = true;
 			Set(Object.FindObjectOfType<RoomManager>(), "movementTarget", point);
 
-			// The settings grid, made here as OfficeSliders names it; it adds the grid's other parts.
-			Transform settings = canvas.transform;
-			foreach (string name in new[] { "slidersPanel", "displayPanel", "Settings" }) {
-				settings = settings.Find(name) ?? UI(name, settings).transform;
-			}
-			UI("RepeatTutorial", settings, typeof(RepeatTutorial));
+			UI("RepeatTutorial", canvas.transform.Find("slidersPanel/displayPanel/Settings"), typeof(RepeatTutorial));
 		}
 	}
 }

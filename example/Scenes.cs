@@ -60,22 +60,22 @@ namespace Example {
 			Set(canvas.GetComponent<UIManager>(), "myEventSystem", Object.FindObjectOfType<EventSystem>());
 			OfficeWorld();
 			OfficeRunScreens(canvas);
+			OfficeSliders(canvas);
 			OfficeStorePromo(canvas);
 			OfficeEquip(canvas);
 			OfficeCharacter(canvas);
 			OfficeTutorial(canvas);
 			OfficeAchievements(canvas);
-			OfficeSliders(canvas);
 		}
 
 		static partial void OfficeWorld();
 		static partial void OfficeRunScreens(GameObject canvas);
+		static partial void OfficeSliders(GameObject canvas);
 		static partial void OfficeStorePromo(GameObject canvas);
 		static partial void OfficeEquip(GameObject canvas);
 		static partial void OfficeCharacter(GameObject canvas);
 		static partial void OfficeTutorial(GameObject canvas);
 		static partial void OfficeAchievements(GameObject canvas);
-		static partial void OfficeSliders(GameObject canvas);
 
 		static void Store() {
 			Managers();
