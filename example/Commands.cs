@@ -100,8 +100,11 @@ namespace Example {
 			if (!t.gameObject.activeInHierarchy || Math.Abs(at.x) > UnityEngine.Screen.width / 2 || Math.Abs(at.y) > UnityEngine.Screen.height / 2) return;
 			var text = t.GetComponent<Text>();
 			var input = t.GetComponent<InputField>();
+			bool control = t.GetComponent<Button>() != null || t.GetComponent<Toggle>() != null;
 			string marks = (t.GetComponent<Button>() != null ? " [button" + (t.GetComponent<Button>().interactable ? "]" : ", off]") : "")
 				+ (t.GetComponent<Toggle>() != null ? (t.GetComponent<Toggle>().isOn ? " [on]" : " [off]") : "")
+				+ (!control && t.GetComponent<IPointerClickHandler>() != null ? " [click]" : "")
+				+ (t.GetComponent<IPointerDownHandler>() != null ? " [pointer]" : "")
 				+ (text != null && text.enabled && text.text.Length > 0 ? " \"" + text.text + "\"" : "")
 				+ (input != null ? " [input \"" + input.text + "\"]" : "");
 			if (marks.Length > 0) sb.Append(path).Append(marks).AppendLine();
