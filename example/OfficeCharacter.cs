@@ -8,8 +8,7 @@ namespace Example {
 		/// reward (the seven days and the reward shown), and the frame the player's outfit layers start on.</summary>
 		static partial void OfficeCharacter(GameObject canvas) {
 			var ui = canvas.GetComponent<UIManager>();
-			GameObject panel = UI("characterPanel", canvas.transform, typeof(CharacterModal));
-			Set(ui, "characterPanel", panel);
+			GameObject panel = Panel(ui, "characterPanel", canvas, typeof(CharacterModal));
 			var modal = panel.GetComponent<CharacterModal>();
 			Set(modal, "avatarPartPrefab", EngineHost.Prefab("AvatarPart", typeof(Image), typeof(AvatarPart)));
 			GameObject category = EngineHost.Prefab("LoadOptionsButton", typeof(Image), typeof(Button), typeof(LoadOptionsButton));
@@ -20,8 +19,7 @@ namespace Example {
 			Set(UI("OptionsGrid", panel.transform, typeof(OptionsGrid)).GetComponent<OptionsGrid>(), "itemPrefab", EngineHost.Prefab("CharacterItemDisplay", typeof(Image), typeof(CharacterItemDisplay)));
 			Set(UI("CustomizeColor", panel.transform, typeof(CustomizeColor)).GetComponent<CustomizeColor>(), "colorPrefab", EngineHost.Prefab("CustomizeColorButton", typeof(Image), typeof(CustomizeColorButton)));
 
-			GameObject reward = UI("rewardPanel", canvas.transform, typeof(DailyRewardModal));
-			Set(ui, "rewardPanel", reward);
+			GameObject reward = Panel(ui, "rewardPanel", canvas, typeof(DailyRewardModal));
 			GameObject day = EngineHost.Prefab("DailyRewardItem", typeof(Image), typeof(DailyRewardItem));
 			Set(day.GetComponent<DailyRewardItem>(), "background", day.GetComponent<Image>());
 			Set(reward.GetComponent<DailyRewardModal>(), "rewardDayPrefab", day);

@@ -19,8 +19,7 @@ namespace Example {
 				Set(button, "editorButton", key);
 			}
 
-			GameObject modal = UI("equipItemModal", canvas.transform, typeof(EquipItemModal));
-			Set(canvas.GetComponent<UIManager>(), "equipItemModal", modal);
+			GameObject modal = Panel(canvas.GetComponent<UIManager>(), "equipItemModal", canvas, typeof(EquipItemModal));
 			var equip = modal.GetComponent<EquipItemModal>();
 			Set(equip, "itemPrefab", EngineHost.Prefab("itemPrefab", typeof(Image), typeof(EquipItemButton)));
 			foreach (var (name, type) in new[] { ("shootSlot", ItemType.Shoot), ("dropSlot", ItemType.Drop), ("upgradeSlot", ItemType.Upgrade) }) {

@@ -8,8 +8,7 @@ namespace Example {
 		/// and the start screen's email button.</summary>
 		static partial void OfficeSliders(GameObject canvas) {
 			var ui = canvas.GetComponent<UIManager>();
-			GameObject panel = UI("slidersPanel", canvas.transform, typeof(Image), typeof(SlidersModal));
-			Set(ui, "slidersPanel", panel);
+			GameObject panel = Panel(ui, "slidersPanel", canvas, typeof(Image), typeof(SlidersModal));
 			var sliders = panel.GetComponent<SlidersModal>();
 			Transform display = UI("displayPanel", panel.transform).transform;
 			Set(sliders, "displayPanel", (RectTransform)display);

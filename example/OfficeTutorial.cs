@@ -9,8 +9,7 @@ namespace Example {
 		/// movement target RoomManager places; and the repeat tutorial button on the settings grid.</summary>
 		static partial void OfficeTutorial(GameObject canvas) {
 			var ui = canvas.GetComponent<UIManager>();
-			GameObject panel = UI("tutorialPanel", canvas.transform, typeof(TutorialManager));
-			Set(ui, "tutorialPanel", panel);
+			GameObject panel = Panel(ui, "tutorialPanel", canvas, typeof(TutorialManager));
 			var tutorial = panel.GetComponent<TutorialManager>();
 			// The steps open the screens UIManager holds; in the run's steps the run's HUD shows.
 			foreach (string field in new[] { "equipItemModal", "characterPanel", "rewardPanel", "hudPanel" }) {
