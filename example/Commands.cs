@@ -11,7 +11,7 @@ namespace Example {
 	/// <summary>The console player's commands: what Unity's player does with a person's input.</summary>
 	public static class Commands {
 		public const string Help = "commands: frames N | wait SECONDS | press NAME | hold AXIS VALUE | touch began|moved|ended [DY] | "
-			+ "click PATH | pointer down|up PATH | type PATH TEXT | screen | quit";
+			+ "click PATH | pointer down|up PATH | type PATH TEXT | sign-in refuse|accept | screen | quit";
 
 		/// <summary>Runs one command line and gives back what it prints.</summary>
 		public static string Run(string line) {
@@ -50,6 +50,10 @@ namespace Example {
 				GameObject field = EngineHost.Find(space < 0 ? rest : rest.Substring(0, space));
 				if (field == null || field.GetComponent<InputField>() == null) return "no input field at " + rest;
 				field.GetComponent<InputField>().text = space < 0 ? "" : rest.Substring(space + 1);
+				return "";
+			case "sign-in":
+				if (rest != "refuse" && rest != "accept") return Help;
+				GooglePlayGames.PlayGamesPlatform.RefuseSignIn = rest == "refuse";
 				return "";
 			case "screen":
 				return Screen();

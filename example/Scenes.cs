@@ -22,8 +22,9 @@ namespace Example {
 				UI("Square" + i, icon.transform, typeof(Image)).GetComponent<RectTransform>().anchoredPosition = new Vector2(i * 40, 0);
 			}
 			GameObject title = UI("Name", canvas.transform);
-			UI("Cubicle", title.transform, typeof(Image));
-			UI("Run", title.transform, typeof(Image));
+			for (int i = 0; i < 2; i++) {
+				UI("Word" + i, title.transform, typeof(Image));
+			}
 			Set(brand, "iconParent", icon.GetComponent<RectTransform>());
 			Set(brand, "nameParent", title.GetComponent<RectTransform>());
 		}

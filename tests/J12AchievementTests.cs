@@ -1,5 +1,4 @@
 using System.Linq;
-using GooglePlayGames;
 using Soomla.Store;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,7 +10,7 @@ using static J3RunTests;
 public class J12AchievementTests : GameTest {
 	[Fact]
 	public void AnAchievementMetInARunToastsThenIsListedAndPaidAtGameOverAndTheListShowsWhichAreMet() {
-		PlayGamesPlatform.RefuseSignIn = true;
+		Run("sign-in refuse");
 		Returning();
 		StatsManager.instance.SaveData.DistanceTotal = 5000;
 		StatsManager.instance.SaveData.TakedownsTotal = 100;

@@ -31,11 +31,11 @@ public class J13LeaderboardTests : GameTest {
 
 	[Fact]
 	public void SignedOutTheLeaderboardButtonIsGrayAndSignsInThenShowsTheBoards() {
-		PlayGamesPlatform.RefuseSignIn = true;
+		Run("sign-in refuse");
 		Returning();
 		Image button = EngineHost.Find("Canvas/startPanel/leaderboardButton").GetComponent<Image>();
 		Assert.Equal(Color.gray, button.color);
-		PlayGamesPlatform.RefuseSignIn = false;
+		Run("sign-in accept");
 		Run("click Canvas/startPanel/leaderboardButton");
 		Assert.True(GameManager.instance.SocialSignedIn);
 		Assert.Equal(Color.white, button.color);

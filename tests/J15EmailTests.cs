@@ -35,14 +35,26 @@ public class J15EmailTests : GameTest {
 	}
 
 	[Fact]
-	public void BlankEmailShowsTheErrorAndTheButtonsComeBack() {
-		WebServiceFixture.Service();
+	public void BlankThenMalformedEmailShowTheErrorsAndACorrectedOneSignsUp() {
+		WebService service = WebServiceFixture.Service();
 		OpenEmail();
+		int greenbacks = StoreInventory.GetItemBalance("currency_greenbacks");
 		Run("click " + Form + "signupDisplay/signUpButton");
 		Run("frames 2");
 		Assert.Contains("\"There was a problem submitting your email: Email can't be blank\"", Run("screen"));
 		Assert.Contains(Form + "signupDisplay/signUpButton [button]", Run("screen"));
 		Assert.False(StatsManager.instance.SaveData.EmailSignedUp);
+
+		Run("type " + Form + "signupDisplay/emailInput pat@office");
+		Run("click " + Form + "signupDisplay/signUpButton");
+		Run("frames 2");
+		Assert.Contains("\"There was a problem submitting your email: Email is invalid\"", Run("screen"));
+		Run("type " + Form + "signupDisplay/emailInput pat.lee@office.example");
+		Run("click " + Form + "signupDisplay/signUpButton");
+		Run("frames 2");
+		Assert.Contains("pat.lee@office.example", service.Emails);
+		Assert.Equal(greenbacks + 100, StoreInventory.GetItemBalance("currency_greenbacks"));
+		Assert.True(StatsManager.instance.SaveData.EmailSignedUp);
 	}
 
 	[Fact]

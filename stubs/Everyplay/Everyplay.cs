@@ -1,5 +1,6 @@
 // Stands in for the Everyplay SDK: recording state, thumbnails into the target texture, uploads of the recorded video.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public static class Everyplay {
@@ -45,11 +46,13 @@ public static class Everyplay {
 	}
 
 	public static void StartRecording() {
+		Debug.Log("Everyplay: recording started");
 		recording = true;
 		paused = false;
 	}
 
 	public static void StopRecording() {
+		Debug.Log("Everyplay: recording stopped");
 		if (recording) {
 			recordedVideo = ++lastVideoId;
 		}
@@ -58,10 +61,12 @@ public static class Everyplay {
 	}
 
 	public static void PauseRecording() {
+		Debug.Log("Everyplay: recording paused");
 		paused = recording;
 	}
 
 	public static void ResumeRecording() {
+		Debug.Log("Everyplay: recording resumed");
 		paused = false;
 	}
 
@@ -75,6 +80,7 @@ public static class Everyplay {
 	}
 
 	public static void SetMetadata(Dictionary<string, object> data) {
+		Debug.Log("Everyplay: metadata " + string.Join(", ", data.Select(pair => pair.Key + " = " + pair.Value)));
 		Metadata = data;
 	}
 

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
@@ -22,7 +23,8 @@ public class WebService {
 		app = builder.Build();
 		app.MapGet("/games/settings/cubicle", () => Results.Text(File.ReadAllText(settingsFile), "application/json"));
 		app.MapPost("/api/mail", (HttpRequest request) => {
-			string email = request.Form["mail_submission[email]"];
+			// A repeated field counts by its last value, as form-posting services take it.
+			string email = request.Form["mail_submission[email]"].LastOrDefault();
 			if (string.IsNullOrWhiteSpace(email)) {
 				return Results.Text("Email can't be blank", statusCode: 422);
 			}
