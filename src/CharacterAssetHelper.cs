@@ -50,11 +50,12 @@ public static class CharacterAssetHelper {
 		Sprite[] sprites = Resources.LoadAll<Sprite>("Characters/Sprites/" + asset.ID);
 
 		if(icon != null) {
-			// Assumes the sprite sheet holds at least 15 sprites; the avatar always comes from
-			// index 14.
-			asset.Avatar = sprites[14];
+			// The avatar comes from index 14, so a sheet of fewer than 15 sprites gives none.
+			if(sprites.Length > 14) {
+				asset.Avatar = sprites[14];
+			}
 			asset.Icon = icon;
-		} else if(sprites.Length > 0) {
+		} else if(sprites.Length > 14) {
 			asset.Avatar = sprites[14];
 			asset.Icon = sprites[14];
 		}

@@ -112,9 +112,11 @@ public class CharacterModal : MonoBehaviour {
 	//* Clicking buttons
 	void clickDone() {
 		// Each colour is saved against the item equipped now; a type with a colour but no equipped
-		// item throws KeyNotFoundException.
+		// item (cleared, or never equipped) has nothing to save it on.
 		foreach(var pair in characterBuildColors) {
-			CharacterEvents.SaveColor(characterBuild[pair.Key], pair.Value);
+			if(characterBuild.ContainsKey(pair.Key)) {
+				CharacterEvents.SaveColor(characterBuild[pair.Key], pair.Value);
+			}
 		}
 		characterBuildColors = new Dictionary<CharacterType, Color>();
 

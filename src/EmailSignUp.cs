@@ -81,13 +81,17 @@ public class EmailSignUp : WebForm {
             }
             else
             {
+                signUpButton.interactable = true;
+                facebookButton.interactable = true;
                 GameEvents.ShowError("There was a problem getting your email from Facebook.");
                 Debug.LogWarning("CUBICLE RUN: Facebook email error: email not found in dictionary");
             }
         }
         else
         {
-            // On cancel or error the buttons stay disabled.
+            // On cancel or error the buttons come back.
+            signUpButton.interactable = true;
+            facebookButton.interactable = true;
             GameEvents.ShowError("There was a problem getting your email from Facebook.");
             Debug.LogWarning("CUBICLE RUN: Facebook email error: " + result.Error);
         }

@@ -128,7 +128,7 @@ public class GameOver : MonoBehaviour {
 		if(Input.GetButtonDown("Fire1")){
 			clickEveryplay();
 		}
-		if(Input.GetButtonDown("Fire2")){
+		if(Input.GetButtonDown("Fire2") && facebookButton.interactable){
 			clickFacebook();
 		}
 	}

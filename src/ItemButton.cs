@@ -38,7 +38,7 @@ public class ItemButton : MonoBehaviour, IPointerClickHandler {
 			item = InventoryManager.instance.GetEquippedItem(type);
 		}
 
-        if (item != null) {
+        if (item != null && InventoryManager.instance != null) {
             changeItem(item, InventoryManager.instance.GetItemAmmo(item));
         }
     }

@@ -18,7 +18,9 @@ public class Movement : MonoBehaviour {
 		// Stopping zeroes velocity and sends zero MoveX and MoveY to the animator.
 		set {
 			moving = value;
-			anim.SetBool("Moving", moving);
+			if(anim != null) {
+				anim.SetBool("Moving", moving);
+			}
 			if(! moving) {
 				move(Vector2.zero, 0);
 			}
@@ -54,9 +56,10 @@ public class Movement : MonoBehaviour {
             anim.SetFloat("MoveX", movement.x);
             anim.SetFloat("MoveY", movement.y);
         }
-        else
+        else if (movement != Vector2.zero)
         {
-            // Without an animator the object is rotated around Z to face the movement.
+            // Without an animator the object is rotated around Z to face the movement; standing
+            // still keeps the last facing.
             float angle = Mathf.Atan2(movement.y, movement.x) * Mathf.Rad2Deg;
             transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
         }

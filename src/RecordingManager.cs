@@ -52,6 +52,9 @@ public class RecordingManager : MonoBehaviour {
 		GameEvents.OnGameLive -= gameStart;
 		GameEvents.OnPauseGame -= gamePaused;
 		GameEvents.OnPauseTime -= gamePaused;
+		GameEvents.OnPlayerHit -= playerHit;
+		GameEvents.OnContinueGame -= continueGame;
+		GameEvents.OnEndGame -= endGame;
 		GameEvents.OnGameOver -= gameOver;
 
 		InventoryEvents.OnAddItem -= handleOnAddItem;

@@ -123,6 +123,10 @@ public class SlidersModal : MonoBehaviour {
 	}
 	
 	private void toggleDisplay(bool visible = true){
+		// A tab still sliding would bring the panel back after it is hidden, so every slide stops
+		// here and the new one starts from where the panel is.
+		StopAllCoroutines();
+		transitioning = false;
 		
 		closeButton.gameObject.SetActive(!GameManager.InGame);
 		background.enabled = visible && !GameManager.InGame;

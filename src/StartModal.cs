@@ -239,7 +239,7 @@ public class StartModal : MonoBehaviour
         equipArrow.SetActive(false);
 
         // if help is turned on, the player owns items and this is every fifth run past the fifth, show tip about Equip menu
-        if (GameManager.ShowHelp && InventoryManager.instance.InventoryItems.Count > 0
+        if (GameManager.ShowHelp && InventoryManager.instance != null && InventoryManager.instance.InventoryItems.Count > 0
             && StatsManager.instance.TotalRuns > 5 && StatsManager.instance.TotalRuns % 5 == 0)
         {
             thought = "Don't forget you can change and buy new items on the Equip screen.";

@@ -133,6 +133,7 @@ public class StatsManager : MonoBehaviour {
         CharacterEvents.OnSave -= saveCharacterBuild;
         GameEvents.OnUnlockReward -= unlockReward;
         GameEvents.OnUnlockRewardItem -= unlockReward;
+        TutorialEvents.OnTutorialStart -= tutorialStarted;
         TutorialEvents.OnTutorialEnd -= tutorialEnded;
 	}
 
@@ -143,8 +144,15 @@ public class StatsManager : MonoBehaviour {
         }
         var loc = new WWW(root + "/games/settings/cubicle");
         yield return loc;
+        // A failed request (offline) or an empty answer changes no setting.
+        if (!String.IsNullOrEmpty(loc.error)) {
+            yield break;
+        }
 
         SimpleJSON.JSONNode json = SimpleJSON.JSON.Parse(loc.text);
+        if (json == null) {
+            yield break;
+        }
 
         for (int i=0; i < json["settings"].Count; i++) {
             var obj = json["settings"][i].AsObject;
@@ -179,7 +187,7 @@ public class StatsManager : MonoBehaviour {
             SaveData.Setting setting = instance.SaveData.GetSetting(key);
             if (setting != null) {
                 try {
-                    return Single.Parse(setting.Value);
+                    return Single.Parse(setting.Value, System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch (FormatException) {
                     return def;
@@ -451,8 +459,17 @@ public class StatsManager : MonoBehaviour {
         if (File.Exists(getSaveFileName())) {
             BinaryFormatter bf = new BinaryFormatter();
             FileStream file = File.Open(getSaveFileName(), FileMode.Open);
-            saveDataStore = (SaveData)bf.Deserialize(file);
-            file.Close();
+            try {
+                saveDataStore = (SaveData)bf.Deserialize(file);
+            }
+            catch (System.Runtime.Serialization.SerializationException) {
+                // A save that can't be read (corrupt, or of another version) starts afresh, as a
+                // missing one does.
+                saveDataStore = new SaveData();
+            }
+            finally {
+                file.Close();
+            }
         }
         else {
             saveDataStore = new SaveData();

@@ -25,21 +25,25 @@ public class StoreItem : MonoBehaviour {
     private PurchasableVirtualItem product;
 
     void Awake() {
-        // Handlers are added in Awake but removed in OnDisable, so a row disabled and re-enabled
-        // stops hearing these events.
+        // Handlers are added in Awake and removed at destroy, so a row hidden and shown again still
+        // hears these events.
         StoreEvents.OnMarketPurchase += onPurchase;
         StoreEvents.OnMarketPurchaseCancelled += onCancelPurchase;
         StoreEvents.OnMarketRefund += onRefund;
         StoreEvents.OnGoodBalanceChanged += onGoodBalanceChange;
+        StoreEvents.OnUnexpectedStoreError += onStoreError;
+        StoreEvents.OnBillingNotSupported += onBillingNotSupported;
         // Hidden until isInteractable shows it for an item that can no longer be bought.
         purchased.SetActive(false);
     }
 
-    private void OnDisable() {
+    private void OnDestroy() {
         StoreEvents.OnMarketPurchase -= onPurchase;
         StoreEvents.OnMarketPurchaseCancelled -= onCancelPurchase;
         StoreEvents.OnMarketRefund -= onRefund;
         StoreEvents.OnGoodBalanceChanged -= onGoodBalanceChange;
+        StoreEvents.OnUnexpectedStoreError -= onStoreError;
+        StoreEvents.OnBillingNotSupported -= onBillingNotSupported;
     }
 
     public void AddItem(VirtualGood vg) {
@@ -119,6 +123,15 @@ public class StoreItem : MonoBehaviour {
             Debug.Log("CUBICLE RUN: refund " + pvi.Name);
             isInteractable(StoreManager.IsPurchasable(product));
         }
+    }
+
+    // A failed purchase names no item, so every row takes its state from the store again.
+    void onStoreError(int error) {
+        isInteractable(StoreManager.IsPurchasable(product));
+    }
+
+    void onBillingNotSupported() {
+        isInteractable(StoreManager.IsPurchasable(product));
     }
 
     private void isInteractable(bool enable) {

@@ -28,7 +28,7 @@ public class StoreItemGrid : ScrollGrid {
         StoreEvents.OnSoomlaStoreInitialized += onStoreStarted;
     }
 
-    private void OnDisable() {
+    private void OnDestroy() {
         StoreEvents.OnSoomlaStoreInitialized -= onStoreStarted;
     }
 

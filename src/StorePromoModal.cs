@@ -69,13 +69,13 @@ public class StorePromoModal : MonoBehaviour {
     private void setProductIcon(string id)
     {
         CharacterItem charItem = StatsManager.instance.CharacterBuild.GetItemById(id);
+        // Untinted unless a colourable item sets its colour, so no tint is left from a previous item.
+        productImage.color = Color.white;
         if (charItem != null)
         {
             productImage.sprite = charItem.Icon;
             if (charItem.CanColor)
             {
-                // Colour is only set for colourable items, so a non-colourable item keeps the
-                // colour left by a previous one.
                 productImage.color = charItem.Color;
             }
         }

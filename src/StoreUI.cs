@@ -16,8 +16,8 @@ public class StoreUI : MonoBehaviour {
 	private Text modalMessage;
 
 	/// <summary>
-	/// Handlers are added in Awake but removed in OnDisable, so after the object is disabled and
-	/// enabled again they stay unsubscribed.
+	/// Handlers are added in Awake and removed at destroy, so they stay subscribed while the object
+	/// is hidden and shown again.
 	/// </summary>
 	private void Awake() {
 		// Transactions
@@ -35,7 +35,7 @@ public class StoreUI : MonoBehaviour {
 		hideMessage();
 	}
 
-	private void OnDisable() {
+	private void OnDestroy() {
 		// Transactions
 		StoreEvents.OnRestoreTransactionsStarted -= onRestoreTransactionsStarted;
 		StoreEvents.OnRestoreTransactionsFinished -= onRestoreTransactionsFinished;

@@ -14,10 +14,12 @@ public class WeaponGrid : MonoBehaviour {
     }
 	
 	/// <summary>
-	/// Adds a new cell for every item each time the loaded event fires and never removes the old
-	/// cells.
+	/// Replaces the cells with a new one for every item each time the loaded event fires.
 	/// </summary>
 	private void showInventory() {
+		foreach (Transform cell in transform) {
+			Destroy(cell.gameObject);
+		}
 		List<PlayerItem> allItems = InventoryManager.instance.AllItems;
 		foreach (PlayerItem item in allItems){
 			GameObject newWeapon = (GameObject)Instantiate(weaponPrefab);

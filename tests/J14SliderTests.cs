@@ -32,8 +32,12 @@ public class J14SliderTests : GameTest {
 		Assert.Contains("OpenURL: https://soom.la", Debug.Lines);
 		Assert.False(EngineHost.Find(Grids + "Credits").GetComponentsInChildren<CreditItemUI>().Last().transform.Find("linkButton").gameObject.activeSelf);
 
+		Run("click Canvas/slidersPanel/buttonsPanel/settingsButton");
+		Run("frames 10");
 		Run("click Canvas/slidersPanel/buttonsPanel/closeButton");
 		Assert.True(J19StartTests.Start<RectTransform>("talkBubblePanel").gameObject.activeSelf);
+		Run("frames 90");
+		Assert.DoesNotContain("Canvas/slidersPanel/displayPanel", Run("screen"));
 	}
 
 	[Fact]

@@ -58,9 +58,12 @@ public class J15EmailTests : GameTest {
 	}
 
 	[Fact]
-	public void FacebookCancelledLoginShowsTheError() {
+	public void FacebookCancelledLoginShowsTheErrorAndTheButtonsComeBack() {
 		OpenEmail();
 		Run("click " + Form + "signupDisplay/facebookButton");
-		Assert.Contains("\"There was a problem getting your email from Facebook.\"", Run("screen"));
+		string screen = Run("screen");
+		Assert.Contains("\"There was a problem getting your email from Facebook.\"", screen);
+		Assert.Contains(Form + "signupDisplay/signUpButton [button]", screen);
+		Assert.Contains(Form + "signupDisplay/facebookButton [button]", screen);
 	}
 }

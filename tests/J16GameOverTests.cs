@@ -22,6 +22,8 @@ public class J16GameOverTests : GameTest {
 		Run("click Canvas/gameOverPanel/facebookButton");
 		Assert.Equal(greenbacks + 50, StoreInventory.GetItemBalance("currency_greenbacks"));
 		Assert.Contains("Canvas/gameOverPanel/facebookButton [button, off]", Run("screen"));
+		Run("press Fire2");
+		Assert.Equal(greenbacks + 50, StoreInventory.GetItemBalance("currency_greenbacks"));
 
 		Run("click Canvas/gameOverPanel/twitterButton");
 		string score = "I%20just%20scored%200%20takedowns%20and%20traveled%20" + StatsManager.instance.DistanceTraveled + "m%20on%20";

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -42,6 +43,15 @@ public class J2SettingsTests : GameTest {
 		Assert.Equal("Rubber Band", StatsManager.instance.GetEquippedItem(ItemType.Shoot));
 		Assert.Contains("Rubber Band", StatsManager.instance.WeaponsCollected);
 		Assert.False(StatsManager.instance.SaveData.RewardEarned());
+	}
+
+	[Fact]
+	public void AnUnreadableSaveStartsAfresh() {
+		Directory.CreateDirectory(Application.persistentDataPath);
+		File.WriteAllText(Application.persistentDataPath + "/CubicleRun.dat", "not a save");
+		StartGame();
+		Assert.Equal(0, StatsManager.instance.TotalRuns);
+		Assert.Contains("Canvas/tutorialPanel", Run("screen"));
 	}
 
 	[Fact]

@@ -53,6 +53,11 @@ public class J8CharacterTests : GameTest {
 		Choose("Top", "female_top_tank_white");
 		Assert.Contains("Canvas/errorPanel/errorPrefab(Clone) \"Cannot Equip!\"", Run("screen"));
 		Assert.Null(Worn(CharacterType.Top));
+		Click(Rows("CustomizeColor/itemParent").Last());
+		Run("click " + Panel + "doneButton");
+		Assert.Null(EngineHost.Find("Canvas/characterPanel"));
+		Assert.Equal("female_body", Saved.GetDefault()[CharacterType.Body].ID);
+		Open();
 
 		Saved.UnlockItem(Saved.GetItemById("female_bottom_pants_white"));
 		Choose("Top", "female_top_tank_white");

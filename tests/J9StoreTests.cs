@@ -101,6 +101,7 @@ public class J9StoreTests : GameTest {
 		Billing.NextAnswer = BillingAnswer.Error;
 		Run("click " + Currency + "StoreItem(Clone)/buyButton");
 		Assert.Contains("Canvas/modalBox/modalMessage \"We've had some problem. Maybe you can try that again.\"", Run("screen"));
+		Assert.True(EngineHost.Find(Currency + "StoreItem(Clone)/buyButton").GetComponent<Button>().interactable);
 
 		Run("click " + Currency + "RestoreItems(Clone)/restoreButton");
 		string screen = Run("screen");

@@ -58,6 +58,7 @@ namespace UnityEngine {
 			return Engine.StartCoroutine(this, routine, methodName);
 		}
 		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, c => c.methodName == methodName); }
+		public void StopAllCoroutines() { Engine.StopCoroutines(this, c => true); }
 	}
 
 	/// <summary>A running coroutine; yielding it waits until it ends.</summary>
