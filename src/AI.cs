@@ -26,10 +26,10 @@ public class AI : MonoBehaviour {
 	
 	#region Monobehavior
 	void Awake() {
-		seeker = GetComponent<Seeker>() as Seeker;
-		rb = GetComponent<Rigidbody2D>() as Rigidbody2D;
-		anim = GetComponent<Animator>() as Animator;
-		npc = GetComponentInParent<NPC>() as NPC;
+		seeker = GetComponent<Seeker>();
+		rb = GetComponent<Rigidbody2D>();
+		anim = GetComponent<Animator>();
+		npc = GetComponentInParent<NPC>();
 	}
 	void FixedUpdate() {
 		if(Moving && Path != null) {
@@ -72,7 +72,7 @@ public class AI : MonoBehaviour {
 		if(currentWayPoint != Path.vectorPath.Count -1 && Utils.CheckDistance(transform.position, Path.vectorPath[currentWayPoint], nextWayPointDistance)) {
 			currentWayPoint++;		
 		}
-		Vector2 movement =(Vector2)(Path.vectorPath[currentWayPoint]-transform.position).normalized;
+		Vector2 movement =(Path.vectorPath[currentWayPoint]-transform.position).normalized;
 		rb.velocity = movement*this.Speed;
 		animateMovement(movement);
 	}

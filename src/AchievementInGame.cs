@@ -38,7 +38,7 @@ public class AchievementInGame : MonoBehaviour {
 
 		AchievementCR toDisplay = achievementQueue [0];
 
-		GameObject newAchievement = (GameObject) Instantiate(achievementItemPrefab);
+		GameObject newAchievement = Instantiate(achievementItemPrefab);
 		newAchievement.transform.SetParent (gameObject.transform);
 
 		Utils.SetZeroPosition (newAchievement);

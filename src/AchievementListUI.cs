@@ -19,7 +19,7 @@ public class AchievementListUI : ScrollGrid {
 		setScrollGridHeight (achievements.Length);
 
 		foreach (AchievementCR achievement in achievements) {
-			GameObject newAchievement = (GameObject) Instantiate(achievementItemPrefab);
+			GameObject newAchievement = Instantiate(achievementItemPrefab);
 
 			newAchievement.transform.SetParent (itemParent, false);
 			newAchievement.BroadcastMessage("AddAchievementData", achievement, SendMessageOptions.RequireReceiver);

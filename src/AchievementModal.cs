@@ -34,7 +34,7 @@ public class AchievementModal : ScrollGrid {
 		yield return StartCoroutine(Utils.WaitForRealSeconds(0.3f));
 		
 		foreach (AchievementCR achievement in StatsManager.instance.AchievementsUnreported) {	
-			GameObject newAch = (GameObject)Instantiate(achievementPrefab);
+			GameObject newAch = Instantiate(achievementPrefab);
 			newAch.transform.SetParent(itemParent, false);
 			newAch.BroadcastMessage("AddAchievementData", achievement);
 

@@ -18,7 +18,7 @@ public class ChangeAnimation : MonoBehaviour {
 
 	#region Monobehavior
 	void Awake() {
-		sr = GetComponent<SpriteRenderer>() as SpriteRenderer; 
+		sr = GetComponent<SpriteRenderer>(); 
 		// Keeps the original material so blinking can restore it.
 		spriteMat = sr.material;
 	}	

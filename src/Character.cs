@@ -26,7 +26,7 @@ public class Character : MonoBehaviour
 	#region Monobehavior
 	protected virtual void Awake() {
 		anim = GetComponent<ICharacterAnimation>();
-		col = GetComponent<BoxCollider2D>() as BoxCollider2D;
+		col = GetComponent<BoxCollider2D>();
 	}
 	#endregion
 	/// <summary>

@@ -54,7 +54,7 @@ public class EquipItemModal : MonoBehaviour {
 
 		if (InventoryManager.instance != null) {
 			foreach (PlayerItem item in InventoryManager.instance.AllItems) {
-				GameObject newChild = (GameObject)Instantiate(itemPrefab);
+				GameObject newChild = Instantiate(itemPrefab);
 				newChild.transform.SetParent(itemGrid.transform, false);
 				// Each new cell receives its item through BroadcastMessage under the name
 				// "SetItem".

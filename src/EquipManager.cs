@@ -77,7 +77,7 @@ public class EquipManager : MonoBehaviour {
     {
         // Each error builds its own message object under errorParent; the prefab's AddMessage
         // receives the text.
-        GameObject go = (GameObject)Instantiate(errorMessagePrefab);
+        GameObject go = Instantiate(errorMessagePrefab);
         go.transform.SetParent(errorParent, false);
         go.BroadcastMessage("AddMessage", message);
     }

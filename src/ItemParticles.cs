@@ -5,7 +5,7 @@ public class ItemParticles : MonoBehaviour {
 	private ParticleSystem emitter;
 	
 	void Awake() {
-		particles = GetComponent<ParticleSystem>().GetComponent<Renderer>() as Renderer;
+		particles = GetComponent<ParticleSystem>().GetComponent<Renderer>();
 		emitter = GetComponent<ParticleSystem>();
 	}
 	

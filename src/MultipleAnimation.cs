@@ -21,7 +21,7 @@ public class MultipleAnimation : MonoBehaviour, ICharacterAnimation {
 		// BroadcastMessage so it picks its item and sorting order.
 		foreach(CharacterType c in System.Enum.GetValues(typeof(CharacterType))) {
 			if(c!= CharacterType.None) {
-				GameObject newCharacter = Instantiate(animatorPrefab) as GameObject;
+				GameObject newCharacter = Instantiate(animatorPrefab);
 				newCharacter.transform.SetParent(this.gameObject.transform);
 				newCharacter.transform.localPosition = Vector3.zero;
 				newCharacter.BroadcastMessage("SetType", c);

@@ -14,7 +14,7 @@ public class Pickup : MonoBehaviour
 	private bool hit;
 
 	private void Awake() {
-		sprite = GetComponent<SpriteRenderer>() as SpriteRenderer;
+		sprite = GetComponent<SpriteRenderer>();
 		GameObject p = GameObject.FindGameObjectWithTag("Player");
 		if(p) {
 			player = p.transform;
@@ -58,7 +58,7 @@ public class Pickup : MonoBehaviour
     /// </summary>
     public void ShowHighlight() {
         if(!highlight) {
-            highlight = Instantiate(highlightPrefab) as GameObject;
+            highlight = Instantiate(highlightPrefab);
             highlight.transform.SetParent(transform);
             highlight.transform.localPosition = new Vector3(0,0,0);
         }

@@ -79,7 +79,7 @@ public class Player : Character {
 		nextFire = Time.time + item.cooldown;
 		anim.SetBool(item.animatorProperty, true);
 		if(item.itemPrefab != null) {
-			GameObject fired = (GameObject)Instantiate(item.itemPrefab, transform.position + item.spawnLocation, Quaternion.identity);
+			GameObject fired = Instantiate(item.itemPrefab, transform.position + item.spawnLocation, Quaternion.identity);
 			fired.GetComponent<Ammo>().Item = item;
 			StatsManager.instance.AddWeapon(fired);
 			if(fired.GetComponent<Whip>() != null) {

@@ -94,7 +94,7 @@ public class RoomManager : MonoBehaviour {
 
         if (spawnpoints != null && chosenSpawn != null) {
             if (type == TutorialTargetType.Point) {
-                GameObject target = (GameObject)Instantiate(movementTarget, chosenSpawn.position, Quaternion.identity);
+                GameObject target = Instantiate(movementTarget, chosenSpawn.position, Quaternion.identity);
                 target.transform.SetParent(chosenSpawn);
             }
             else if (type == TutorialTargetType.Ammo) {
@@ -175,7 +175,7 @@ public class RoomManager : MonoBehaviour {
 
 
     private Vector3 addRoom() {
-        GameObject room = (GameObject) Instantiate(levelToUse.Rooms[Random.Range(0, levelToUse.Rooms.Length)]);
+        GameObject room = Instantiate(levelToUse.Rooms[Random.Range(0, levelToUse.Rooms.Length)]);
         room.transform.SetParent(activeParent);
         activeRooms.Add(room);
         roomWidth = getRoomWidth(room);
@@ -260,7 +260,7 @@ public class RoomManager : MonoBehaviour {
 
     private void addRandomElement(Transform parent, List<GameObject> pool) {
         try {
-            GameObject npc = (GameObject)GameObject.Instantiate(pool[Random.Range(0, pool.Count)], parent.position, Quaternion.identity);
+            GameObject npc = GameObject.Instantiate(pool[Random.Range(0, pool.Count)], parent.position, Quaternion.identity);
             npc.transform.SetParent(parent);
             if (npc.tag == "item") {
                 ItemPackage pkg = InventoryManager.instance.GetRandomPickup(parent.gameObject.tag);

@@ -156,7 +156,7 @@ public class StatsManager : MonoBehaviour {
 
         for (int i=0; i < json["settings"].Count; i++) {
             var obj = json["settings"][i].AsObject;
-            SaveData.AddSetting((string)obj["name"], (string)obj["value"]);
+            SaveData.AddSetting(obj["name"], obj["value"]);
         }
     }
 

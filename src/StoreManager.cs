@@ -63,7 +63,7 @@ public class StoreManager : MonoBehaviour {
 		if (Application.loadedLevelName == Scene.Store.ToString()) {
 			Canvas canvas = (Canvas) FindObjectOfType(typeof(Canvas));
 			if (canvas && storeErrorModalPrefab) {
-				GameObject newMessage = (GameObject) Instantiate(storeErrorModalPrefab);
+				GameObject newMessage = Instantiate(storeErrorModalPrefab);
 
 				newMessage.transform.SetParent(canvas.gameObject.transform, false);
 

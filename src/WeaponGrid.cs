@@ -22,7 +22,7 @@ public class WeaponGrid : MonoBehaviour {
 		}
 		List<PlayerItem> allItems = InventoryManager.instance.AllItems;
 		foreach (PlayerItem item in allItems){
-			GameObject newWeapon = (GameObject)Instantiate(weaponPrefab);
+			GameObject newWeapon = Instantiate(weaponPrefab);
 			// Broadcasts before parenting, so the prefab's own components get the item before
 			// layout runs.
 			newWeapon.BroadcastMessage("AddItem", item);
