@@ -69,7 +69,7 @@ public class DailyRewardItem : MonoBehaviour {
     {
         set
         {
-            if (value == true)
+            if (value)
             {
                 background.color = unlockedColor;
                 check.SetActive(true);

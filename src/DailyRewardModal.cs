@@ -67,7 +67,7 @@ public class DailyRewardModal : MonoBehaviour {
             newRewardDayClass.Day = i;
             // Days before the reward day show as already claimed; the reward day itself unlocks
             // through the event.
-            newRewardDayClass.Unlocked = (i < rewardDay ? true : false);
+            newRewardDayClass.Unlocked = i < rewardDay;
 
             if (itemRewardDays.FindIndex(item => item == i) >= 0)
             {

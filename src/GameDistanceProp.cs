@@ -6,7 +6,7 @@ public class GameDistanceProp : Property {
 	/// </summary>
 	public override bool CheckAchieved() {
 		if(StatsManager.instance.DistanceTraveled >= achievedCount) {
-			Debug.Log (("You just achieved this with a distance of "+StatsManager.instance.DistanceTraveled));
+			Debug.Log ("You just achieved this with a distance of "+StatsManager.instance.DistanceTraveled);
 			return true;
 		}
 		return false;

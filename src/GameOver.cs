@@ -220,9 +220,6 @@ public class GameOver : MonoBehaviour {
 			Facebook.Unity.FB.Mobile.ShareDialogMode = Facebook.Unity.ShareDialogMode.NATIVE;
 		}
 
-		float h = Camera.main.pixelWidth;
-		float w = h / Camera.main.aspect;
-		
 		Facebook.Unity.FB.ShareLink(uri, title, message, picLink, afterPublishToFacebook);
 	}
 	

@@ -39,14 +39,11 @@ public class Movement : MonoBehaviour {
 	#endregion
 	#region Movement management
     protected virtual void move(Vector2 movement, float speed) {
-		// rSpeed is always 1, so velocity is movement times speed; e.g. (1,0) at 2.5 gives
-		// (2.5,0).
-		float rSpeed = 1;
 	    if(movement != Vector2.zero){
 	      LastDirection = movement;
 	    }
 
-	    rb.velocity = movement * speed * rSpeed;
+	    rb.velocity = movement * speed;
 	    animateMovement(movement);
 	}
     protected virtual void animateMovement(Vector2 movement)

@@ -201,8 +201,7 @@ public class RoomManager : MonoBehaviour {
     }    
 
     private GameObject createGameObject(GameObject prefab) {
-        GameObject temp = GameObject.Instantiate(prefab);
-        return temp;
+        return GameObject.Instantiate(prefab);
     }
 
     private float getRoomWidth(GameObject room) {

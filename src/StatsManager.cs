@@ -45,7 +45,7 @@ public class StatsManager : MonoBehaviour {
     private float startPoint;
     public int DistanceTraveled {
         get {
-            if (!!player) {
+            if (player) {
                 return Mathf.CeilToInt(player.position.x - startPoint);
             }
             return 0;
@@ -165,8 +165,7 @@ public class StatsManager : MonoBehaviour {
     }
 
     public static bool GetSetting(string key, bool def) {
-        int a = GetSetting(key, (def ? 1 : 0));
-        return a == 1;
+        return GetSetting(key, (def ? 1 : 0)) == 1;
     }
     public static int GetSetting(string key, int def) {
         if (instance != null) {
@@ -366,7 +365,7 @@ public class StatsManager : MonoBehaviour {
             return it.productID == pvi.ItemId;
         } );
         CharacterItem cItem = CharacterBuild.GetItemById(pvi.ItemId);
-        if (!!item) {
+        if (item) {
             saveDataStore.RemoveItem(item);
         }
         else if (cItem != null){

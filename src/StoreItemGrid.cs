@@ -64,9 +64,7 @@ public class StoreItemGrid : ScrollGrid {
     }
 
     private void addInventory(List<VirtualGood> inventory) {
-        int pos = 0;
         foreach (VirtualGood vg in inventory) {
-            pos++;
             GameObject item = Instantiate(storeItemPrefab);
             item.transform.SetParent(itemParent, false);
             // BroadcastMessage picks the AddItem overload by argument type, so each row receives
@@ -76,9 +74,7 @@ public class StoreItemGrid : ScrollGrid {
     }
 
     private void addInventory(List<VirtualCurrencyPack> inventory) {
-        int pos = 0;
         foreach (VirtualCurrencyPack vc in inventory) {
-            pos++;
             GameObject item = Instantiate(storeItemPrefab);
             item.transform.SetParent(itemParent, false);
             item.BroadcastMessage("AddItem", vc);
