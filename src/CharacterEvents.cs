@@ -42,9 +42,6 @@ public static class CharacterEvents {
     public delegate void UnlockAction(CharacterItem item);
 
     public static event EquipAction OnEquip;
-    /// <summary>
-    /// Raised by the three-argument Unlock overload below, not by a method named Equip.
-    /// </summary>
     public delegate void EquipAction(string id, CharacterType type, bool equipped);
 
     public static event SaveAction OnSave;
@@ -121,10 +118,7 @@ public static class CharacterEvents {
         }
     }
 
-    /// <summary>
-    /// This overload raises OnEquip, not OnUnlock.
-    /// </summary>
-    public static void Unlock(string id, CharacterType type, bool equipped)
+    public static void Equip(string id, CharacterType type, bool equipped)
     {
         if (OnEquip != null)
         {

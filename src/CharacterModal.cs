@@ -38,7 +38,7 @@ public class CharacterModal : MonoBehaviour {
 	}
 
 	void Start() {
-		//* Create Charactacter Avatar Parts
+		//* Create Character Avatar Parts
 		foreach(CharacterCategory cat in categories) {
 			if(cat.Type != CharacterType.None) {
 				GameObject avatar = Instantiate(avatarPartPrefab);
@@ -185,7 +185,7 @@ public class CharacterModal : MonoBehaviour {
 	}
 
 	//* Need to clear the item
-	//* when you select 'no chioce' in the options
+	//* when you select 'no choice' in the options
 	void clearItem(CharacterType type) {
 		if(characterBuild.ContainsKey(type)) {
 			characterBuild.Remove(type);

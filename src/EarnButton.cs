@@ -43,10 +43,10 @@ public class EarnButton : MonoBehaviour {
 			}
 		}
 
-		setButtonText ();
+		setButtonState ();
 	}
 
-	private void setButtonText () {
+	private void setButtonState () {
 		if (canShowAd ()) {
 			button.interactable = true;
 		} else {
@@ -59,7 +59,7 @@ public class EarnButton : MonoBehaviour {
 
 	private IEnumerator WaitForAd () {
 		if (canShowAd ()) {
-			setButtonText ();
+			setButtonState ();
 		} else {
 			yield return new WaitForSeconds (1.0f);
 			StartCoroutine (WaitForAd ());
@@ -82,7 +82,7 @@ public class EarnButton : MonoBehaviour {
 
 			GameAnalytics.NewDesignEvent ("Store:Button:WatchAd");
 		} else {
-			setButtonText ();
+			setButtonState ();
 
 			GameEvents.ShowError ("There was a problem loading your ad");
 		}
@@ -99,6 +99,6 @@ public class EarnButton : MonoBehaviour {
 		}
 
 		// Runs for every result, so the button comes back or starts polling again.
-		setButtonText ();
+		setButtonState ();
 	}
 }

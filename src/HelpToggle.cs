@@ -25,10 +25,10 @@ public class HelpToggle : MonoBehaviour {
         }
 
         // The listener is added after setting isOn so the initial value does not fire it.
-        helpToggle.onValueChanged.AddListener(helpToggleCLicked);
+        helpToggle.onValueChanged.AddListener(helpToggleClicked);
     }
 
-    private void helpToggleCLicked(bool helpToggleValue)
+    private void helpToggleClicked(bool helpToggleValue)
     {
         Debug.Log("Show help? " + helpToggleValue);
         GameManager.ShowHelp = helpToggleValue;

@@ -12,7 +12,7 @@ public class MultipleAnimation : MonoBehaviour, ICharacterAnimation {
 
 	private Player player;
 
-	#region Monovehaior
+	#region Monobehavior
 	void Awake() {
 		player = GetComponentInParent<Player>();
 	}

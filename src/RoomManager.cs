@@ -259,15 +259,15 @@ public class RoomManager : MonoBehaviour {
 
     private void addRandomElement(Transform parent, List<GameObject> pool) {
         try {
-            GameObject npc = GameObject.Instantiate(pool[Random.Range(0, pool.Count)], parent.position, Quaternion.identity);
-            npc.transform.SetParent(parent);
-            if (npc.tag == "item") {
+            GameObject element = GameObject.Instantiate(pool[Random.Range(0, pool.Count)], parent.position, Quaternion.identity);
+            element.transform.SetParent(parent);
+            if (element.tag == "item") {
                 ItemPackage pkg = InventoryManager.instance.GetRandomPickup(parent.gameObject.tag);
                 if (pkg != null) {
-                    npc.BroadcastMessage("AddItem", pkg, SendMessageOptions.DontRequireReceiver);
+                    element.BroadcastMessage("AddItem", pkg, SendMessageOptions.DontRequireReceiver);
                 }
                 else {
-                    Destroy(npc);
+                    Destroy(element);
                 }
             }
         }

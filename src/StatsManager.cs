@@ -432,13 +432,13 @@ public class StatsManager : MonoBehaviour {
 
         Ammo ammo = weapon.GetComponent<Ammo>();
         if (ammo) {
-            AddTakedown(ammo.Item);
+            AddTakeDown(ammo.Item);
         }
         else if (weapon.GetComponent<Player>()) {
-            AddTakedown(InventoryManager.instance.GetEquippedItem(ItemType.Shoot));
+            AddTakeDown(InventoryManager.instance.GetEquippedItem(ItemType.Shoot));
         }
     }
-    public void AddTakedown(PlayerItem item) {
+    public void AddTakeDown(PlayerItem item) {
         if (weaponTakedowns.ContainsKey(item.itemName)) {
             ++weaponTakedowns[item.itemName];
         }

@@ -33,7 +33,7 @@ public class StoreItem : MonoBehaviour {
         StoreEvents.OnGoodBalanceChanged += onGoodBalanceChange;
         StoreEvents.OnUnexpectedStoreError += onStoreError;
         StoreEvents.OnBillingNotSupported += onBillingNotSupported;
-        // Hidden until isInteractable shows it for an item that can no longer be bought.
+        // Hidden until setInteractable shows it for an item that can no longer be bought.
         purchased.SetActive(false);
     }
 
@@ -61,7 +61,7 @@ public class StoreItem : MonoBehaviour {
         // make one click buy twice.
         buyButton.onClick.AddListener(buyButtonClicked);
 
-        isInteractable(StoreManager.IsPurchasable(product));
+        setInteractable(StoreManager.IsPurchasable(product));
     }
 
     public void AddItem(VirtualCurrencyPack vc) {
@@ -78,7 +78,7 @@ public class StoreItem : MonoBehaviour {
         cashPrice.text = "Buy " + (mkt.MarketPriceAndCurrency != string.Empty ? mkt.MarketPriceAndCurrency : vc.PurchaseType.GetPrice());
         buyButton.onClick.AddListener(buyButtonClicked);
 
-        isInteractable(StoreManager.IsPurchasable(product));
+        setInteractable(StoreManager.IsPurchasable(product));
     }
 
     private void buyButtonClicked() {
@@ -88,7 +88,7 @@ public class StoreItem : MonoBehaviour {
         if (StoreInventory.CanAfford(product.ItemId)) {
             // Disabled during the purchase so repeated taps cannot start it twice; the events
             // below turn it back on.
-            isInteractable(false);
+            setInteractable(false);
 
             StoreManager.BuyItem(product);
         } else {
@@ -100,41 +100,41 @@ public class StoreItem : MonoBehaviour {
         // Every row hears every purchase, so each row only reacts to its own product.
         if (pvi == product) {
             Debug.Log("CUBICLE RUN: on purchase " + pvi.Name);
-            isInteractable(StoreManager.IsPurchasable(product));
+            setInteractable(StoreManager.IsPurchasable(product));
         }
     }
 
     void onGoodBalanceChange(VirtualGood good, int balance, int amountAdded) {
         if (good == product) {
             Debug.Log("CUBICLE RUN: good balance changed " + good.Name);
-            isInteractable(StoreManager.IsPurchasable(product));
+            setInteractable(StoreManager.IsPurchasable(product));
         }
     }
 
     public void onCancelPurchase(PurchasableVirtualItem pvi) {
         if (pvi == product) {
             Debug.Log("CUBICLE RUN: cancel purchase " + pvi.Name);
-            isInteractable(StoreManager.IsPurchasable(product));
+            setInteractable(StoreManager.IsPurchasable(product));
         }
     }
 
     public void onRefund(PurchasableVirtualItem pvi) {
         if (pvi == product) {
             Debug.Log("CUBICLE RUN: refund " + pvi.Name);
-            isInteractable(StoreManager.IsPurchasable(product));
+            setInteractable(StoreManager.IsPurchasable(product));
         }
     }
 
     // A failed purchase names no item, so every row takes its state from the store again.
     void onStoreError(int error) {
-        isInteractable(StoreManager.IsPurchasable(product));
+        setInteractable(StoreManager.IsPurchasable(product));
     }
 
     void onBillingNotSupported() {
-        isInteractable(StoreManager.IsPurchasable(product));
+        setInteractable(StoreManager.IsPurchasable(product));
     }
 
-    private void isInteractable(bool enable) {
+    private void setInteractable(bool enable) {
         Debug.Log("CUBICLE RUN: is item " + product.Name + " with type " + product.GetType() + " interactable? " + enable);
         buyButton.interactable = enable;
         // The owned marker is computed from the store each time, independent of the enable flag
